@@ -1,0 +1,6 @@
+using UnityEngine;
+
+internal enum ObstaclePosition
+{
+	LEFT, RIGHT, MIDDLE
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum PowerUpType
+{
+	NONE, HARDSHIELD, RANFASTIUM, STAMANITE, HEARTFIRE, SKYWIND, SLIDEGRIND, MAGNITE
+}

@@ -1,0 +1,28 @@
+/*
+ * Each time this object is enabled, adds a UIButtonMessage to button that calls functionName on
+ * target for the chosen trigger; on disable, destroys the first UIButtonMessage found on button.
+ */
+using UnityEngine;
+
+public class ZalvavelUIOnEnableButtonMessageAdder : MonoBehaviour {
+
+    public GameObject button;
+    public GameObject target;
+    public string functionName;
+    public UIButtonMessage.Trigger trigger;
+
+    // Use this for initialization
+    void OnEnable()
+    {
+        UIButtonMessage tempButtonMessage = button.AddComponent<UIButtonMessage>();
+        tempButtonMessage.functionName = functionName;
+        tempButtonMessage.trigger = trigger;
+        tempButtonMessage.target = target;
+    }
+	
+	void OnDisable ()
+	{
+	    if (button != null)
+	        Destroy(button.GetComponent<UIButtonMessage>());
+	}
+}
