@@ -60,7 +60,7 @@ public class BottomHudUIManager : MonoBehaviour
 			UpdateMirroring();
 		}
 		
-		if (_gd.equippedPowerUpType != ConstantManager.PowerUp.NONE)
+		if (_gd.equippedPowerUpType != PowerUpType.NONE)
 		{
 			// The equipped type minus one is the index into the power-up shop items, so a type
 			// value of 2 reads item 1.
@@ -102,7 +102,7 @@ public class BottomHudUIManager : MonoBehaviour
 			
 			// Activating the panel recursively also turns its power-up button on, so it is hidden
 			// again here when nothing is equipped.
-			if (_gd.equippedPowerUpType == ConstantManager.PowerUp.NONE)
+			if (_gd.equippedPowerUpType == PowerUpType.NONE)
 			{
 				powerUpButtonLH.gameObject.SetActiveRecursively(false);
 			}
@@ -112,7 +112,7 @@ public class BottomHudUIManager : MonoBehaviour
 			leftPanel.SetActiveRecursively(false);
 			rightPanel.SetActiveRecursively(true);
 			
-			if (_gd.equippedPowerUpType == ConstantManager.PowerUp.NONE)
+			if (_gd.equippedPowerUpType == PowerUpType.NONE)
 			{
 				powerUpButtonRH.gameObject.SetActiveRecursively(false);
 			}

@@ -403,7 +403,7 @@ public class GameDirector : MonoBehaviour
         // Any hit resets the evasion combo multiplier to 1.
         _gd.evasionMultiplayer = 1;
 
-        if (_gd.equippedUpgradeTypes[(int)UpgradeType.PHOENIXPEAR] || _gd.equippedUpgradeTypes[(int)UpgradeType.GOLDENPHOENIXPEAR])
+        if (_gd.equippedUpgradeTypes[(int)UpgradeType.PHOENIX_PEAR] || _gd.equippedUpgradeTypes[(int)UpgradeType.THE_MIGHTY_MEAL])
         {
             // The revive triggers only once per run, and only when this hit would have been fatal,
             // restoring 3 lives.
@@ -457,7 +457,7 @@ public class GameDirector : MonoBehaviour
 
         // Each dodge raises the multiplier that scales later points: with double bonus, 1 becomes
         // 3, then 5.
-        if (_gd.equippedUpgradeTypes[(int)UpgradeType.DOUBLEBONUS])
+        if (_gd.equippedUpgradeTypes[(int)UpgradeType.RAINBOW_SUGAR])
         {
             _gd.evasionMultiplayer += 2;
         }

@@ -88,7 +88,7 @@ public class InGameHudUIManager : MonoBehaviour
         }
     }
 
-    public void RefreshGems(int value)
+    public void RefreshGems(int value = -1)
     {
         // A negative value hides the "+value" label straight away and leaves the total unchanged.
         if (value < 0)

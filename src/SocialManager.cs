@@ -18,6 +18,8 @@ public class SocialManager : MonoBehaviour
 	public const int SOCIAL_GREE = 1;
 	public const int SOCIAL_APPLE = 2;
 
+	public enum SocialRegistered { GREE_PLATFORM = SOCIAL_GREE, GAME_CENTER = SOCIAL_APPLE }
+
 	static bool _initialized = false;
 	bool _started = false;
 	

@@ -1,6 +1,0 @@
-using UnityEngine;
-
-public enum SwipeDirection
-{
-	horizontal, vertical, none
-};
