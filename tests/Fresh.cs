@@ -30,6 +30,31 @@ public abstract class Fresh : IDisposable
                     f.SetValue(null, f.FieldType == typeof(bool) ? (object)false : null);
     }
 
+    protected readonly StringWriter output = new StringWriter();
+    protected Host host;
+
+    /// <summary>Starts the game as the player does and runs the given seconds.</summary>
+    protected void Play(float seconds)
+    {
+        Host.Start();
+        host = new Host(output);
+        host.Frames(seconds);
+    }
+
+    /// <summary>Carries out player commands, one a line.</summary>
+    protected void Do(params string[] commands)
+    {
+        foreach (string c in commands) host.Do(c);
+    }
+
+    /// <summary>The text of the active label whose path ends with path.</summary>
+    protected static string Label(string path)
+    {
+        GameObject go = Host.Find(path);
+        Assert.True(go != null, "no active label " + path);
+        return go.GetComponent<UILabel>().text;
+    }
+
     public void Dispose()
     {
         Engine.Reset();

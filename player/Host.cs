@@ -1,0 +1,99 @@
+// The host's part: runs frames of 1/30 s and carries out the player's commands, and shows the
+// screen as text (active labels and buttons, and what OnGUI drew).
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+public class Host
+{
+    public const float FrameTime = 1f / 30f;
+    readonly TextWriter output;
+
+    public Host(TextWriter output)
+    {
+        this.output = output;
+    }
+
+    /// <summary>A fresh game at its first scene.</summary>
+    public static void Start()
+    {
+        Engine.Reset();
+        Scenes.Register();
+        Engine.LoadNow(Scenes.FirstLoad);
+    }
+
+    public void Frames(float seconds)
+    {
+        for (int i = (int)Math.Round(seconds / FrameTime); i > 0; i--) Engine.Frame(FrameTime);
+    }
+
+    /// <summary>Carries out one command line; false when the program should end.</summary>
+    public bool Do(string line)
+    {
+        string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return true;
+        string arg = words.Length > 1 ? words[1].Trim() : "";
+        switch (words[0])
+        {
+            case "wait": Frames(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+            case "show": Show(); break;
+            case "tap": Tap(arg); break;
+            case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); Engine.Frame(FrameTime); break;
+            case "gui": GUI.Press(arg); Engine.Frame(FrameTime); break;
+            case "pause": Engine.Pause(true); break;
+            case "resume": Engine.Pause(false); Engine.Frame(FrameTime); break;
+            case "quit": Engine.Quit(); return false;
+            default: output.WriteLine("unknown command: " + words[0]); break;
+        }
+        return true;
+    }
+
+    public static string PathOf(Transform t)
+    {
+        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+    }
+
+    static bool Tappable(GameObject go)
+    {
+        Collider c = go.GetComponent<Collider>();
+        return c != null && c.enabled && go.GetComponents<MonoBehaviour>().Any(m =>
+            MonoBehaviourHas(m, "OnClick") || MonoBehaviourHas(m, "OnPress"));
+    }
+
+    static bool MonoBehaviourHas(MonoBehaviour m, string method)
+    {
+        for (Type t = m.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            if (t.GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public
+                | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly) != null) return true;
+        return false;
+    }
+
+    /// <summary>The active object named name, or whose path ends with it; a tappable one first.</summary>
+    public static GameObject Find(string name)
+    {
+        GameObject[] all = Engine.SceneObjects().Where(go => go.active
+            && (go.name == name || PathOf(go.transform).EndsWith("/" + name))).ToArray();
+        return all.FirstOrDefault(Tappable) ?? all.FirstOrDefault();
+    }
+
+    void Tap(string name)
+    {
+        GameObject go = Find(name);
+        if (go == null) { output.WriteLine("nothing to tap named " + name); return; }
+        UICamera.Tap(go);
+        Engine.Frame(FrameTime);
+    }
+
+    public void Show()
+    {
+        foreach (GameObject go in Engine.SceneObjects().Where(g => g.active).OrderBy(g => PathOf(g.transform), StringComparer.Ordinal))
+        {
+            UILabel label = go.GetComponent<UILabel>();
+            if (label != null && label.enabled) output.WriteLine("label " + PathOf(go.transform) + ": " + label.text);
+            if (Tappable(go)) output.WriteLine("button " + PathOf(go.transform));
+        }
+        foreach (string drawn in GUI.lastFrame) output.WriteLine("gui " + drawn);
+    }
+}
