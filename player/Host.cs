@@ -1,5 +1,5 @@
 // The host's part: runs frames of 1/30 s and carries out the player's commands, and shows the
-// screen as text (active labels and buttons, and what OnGUI drew).
+// screen as text (active labels, sprites and buttons, and what OnGUI drew).
 using System;
 using System.Globalization;
 using System.IO;
@@ -29,8 +29,25 @@ public class Host
         for (int i = (int)Math.Round(seconds / FrameTime); i > 0; i--) Engine.Frame(FrameTime);
     }
 
-    /// <summary>Carries out one command line; false when the program should end.</summary>
+    /// <summary>Carries out one command line; false when the program should end. As in Unity, a
+    /// script's exception is logged and the game goes on.</summary>
     public bool Do(string line)
+    {
+        try { return Command(line); }
+        catch (Exception e) when (!(e is FormatException || e is ArgumentException))
+        {
+            Engine.errors.Add(e);
+            Debug.LogError(e);
+            return true;
+        }
+        catch (Exception e)
+        {
+            output.WriteLine("cannot do " + line.Trim() + ": " + e.Message);
+            return true;
+        }
+    }
+
+    bool Command(string line)
     {
         string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return true;
@@ -40,6 +57,7 @@ public class Host
             case "wait": Frames(float.Parse(arg, CultureInfo.InvariantCulture)); break;
             case "show": Show(); break;
             case "tap": Tap(arg); break;
+            case "swipe": Swipe(arg); break;
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); Engine.Frame(FrameTime); break;
             case "gui": GUI.Press(arg); Engine.Frame(FrameTime); break;
             case "pause": Engine.Pause(true); break;
@@ -48,6 +66,29 @@ public class Host
             default: output.WriteLine("unknown command: " + words[0]); break;
         }
         return true;
+    }
+
+    /// <summary>One finger from the middle of the screen: down, three moves of 30 pixels, up.</summary>
+    void Swipe(string direction)
+    {
+        Vector2 step;
+        switch (direction)
+        {
+            case "up": step = new Vector2(0, 30); break;
+            case "down": step = new Vector2(0, -30); break;
+            case "left": step = new Vector2(-30, 0); break;
+            case "right": step = new Vector2(30, 0); break;
+            default: output.WriteLine("swipe up, down, left or right"); return;
+        }
+        Vector2 position = new Vector2(Screen.width / 2, Screen.height / 2);
+        for (int i = 0; i <= 4; i++)
+        {
+            Vector2 delta = i == 0 || i == 4 ? Vector2.zero : step;
+            position += delta;
+            Input.SetTouches(new Touch { fingerId = 0, position = position, deltaPosition = delta,
+                phase = i == 0 ? TouchPhase.Began : i == 4 ? TouchPhase.Ended : TouchPhase.Moved });
+            Engine.Frame(FrameTime);
+        }
     }
 
     public static string PathOf(Transform t)
@@ -92,6 +133,8 @@ public class Host
         {
             UILabel label = go.GetComponent<UILabel>();
             if (label != null && label.enabled) output.WriteLine("label " + PathOf(go.transform) + ": " + label.text);
+            UISprite sprite = go.GetComponent<UISprite>();
+            if (sprite != null && sprite.enabled && go.name != "Background") output.WriteLine("sprite " + PathOf(go.transform) + ": " + sprite.spriteName);
             if (Tappable(go)) output.WriteLine("button " + PathOf(go.transform));
         }
         foreach (string drawn in GUI.lastFrame) output.WriteLine("gui " + drawn);

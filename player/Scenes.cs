@@ -15,6 +15,7 @@ public static partial class Scenes
         Engine.RegisterScene(FirstLoad, BuildFirstLoad);
         Engine.RegisterScene(MainMenu, BuildMainMenu);
         Engine.RegisterScene(MenuScene, BuildMenuScene);
+        Engine.RegisterScene(Game, BuildGame);
     }
 
     static void BuildFirstLoad()

@@ -104,12 +104,21 @@ namespace UnityEngine
     public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
     public enum AnimationBlendMode { Blend = 0, Additive = 1 }
 
+    /// <summary>A function of the animated object that a clip calls at its time.</summary>
+    public sealed class AnimationEvent
+    {
+        public float time;
+        public string functionName;
+    }
+
     public class AnimationClip : Object
     {
+        internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
         public float length = 1f;
         public WrapMode wrapMode;
         public AnimationClip() { }
         public AnimationClip(string name, float length) { this.name = name; this.length = length; }
+        public void AddEvent(AnimationEvent e) { events.Add(e); }
     }
 
     public class AnimationState
@@ -154,7 +163,7 @@ namespace UnityEngine
         {
             AnimationState s = this[name];
             if (s == null) return false;
-            foreach (AnimationState o in states) if (o != s) o.enabled = false;
+            foreach (AnimationState o in states) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) o.enabled = false;
             queued.Clear();
             s.enabled = true; s.time = 0f; s.weight = 1f;
             return true;
@@ -179,7 +188,11 @@ namespace UnityEngine
         {
             foreach (AnimationState s in states.Where(x => x.enabled).ToArray())
             {
+                float before = s.time;
                 s.time += dt * s.speed;
+                foreach (AnimationEvent e in s.clip.events)
+                    if (s.speed >= 0 ? (e.time > before && e.time <= s.time) : (e.time < before && e.time >= s.time))
+                        gameObject.SendMessage(e.functionName, SendMessageOptions.DontRequireReceiver);
                 WrapMode w = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode;
                 if (w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever) continue;
                 if ((s.speed >= 0 && s.time >= s.length) || (s.speed < 0 && s.time <= 0))

@@ -88,6 +88,8 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             GUI.Reset();
+            Triggers.Reset();
+            fixedAccumulator = 0;
             PlayerPrefs.Reload();
             loadedLevel = -1; loadedLevelName = "";
         }
@@ -124,6 +126,7 @@ namespace UnityEngine
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
                 Each("FixedUpdate");
+                Safely(Triggers.Step);
             }
             Each("Update");
 

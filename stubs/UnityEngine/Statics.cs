@@ -191,7 +191,8 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray.origin, ray.direction, out hit, distance, DefaultRaycastLayers); }
         public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) { return Raycast(ray.origin, ray.direction, out hit, distance, layerMask); }
 
-        /// <summary>The nearest enabled collider of an active object on the mask whose bounds the ray meets.</summary>
+        /// <summary>The nearest enabled collider of an active object on the mask whose bounds the ray meets
+        /// (as in Unity, not one that holds the ray's origin).</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask)
         {
             hit = new RaycastHit();
@@ -204,7 +205,8 @@ namespace UnityEngine
                 foreach (Collider c in go.GetComponents<Collider>())
                 {
                     float d;
-                    if (!c.enabled || !c.bounds.IntersectRay(ray, out d) || d > best) continue;
+                    Bounds b = c.bounds;
+                    if (!c.enabled || b.Contains(origin) || !b.IntersectRay(ray, out d) || d > best) continue;
                     best = d; found = true;
                     hit = new RaycastHit { point = ray.GetPoint(d), distance = d, collider = c };
                 }
@@ -225,11 +227,51 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Gems", "PowerUps", "CollidedEventLauncher", "Obstacles", "GUI" };
+        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Gems", "PowerUps", "CollidedEventLauncher", "Obstacles", "GUI", "Player" };
         public int value;
         public static int NameToLayer(string name) { return Array.IndexOf(names, name); }
         public static implicit operator int(LayerMask m) { return m.value; }
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
+    }
+
+    /// <summary>OnTriggerEnter when a trigger that moves with a Rigidbody starts to overlap another collider.</summary>
+    internal static class Triggers
+    {
+        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+        static bool Moving(Collider c)
+        {
+            for (Transform t = c.transform; t != null; t = t.parent)
+                if (t.GetComponent<Rigidbody>() != null) return true;
+            return false;
+        }
+
+        static bool Overlap(Bounds a, Bounds b)
+        {
+            Vector3 amin = a.min, amax = a.max, bmin = b.min, bmax = b.max;
+            return amin.x <= bmax.x && amax.x >= bmin.x && amin.y <= bmax.y && amax.y >= bmin.y && amin.z <= bmax.z && amax.z >= bmin.z;
+        }
+
+        internal static void Step()
+        {
+            Collider[] all = Engine.Objects().Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Collider>()).Where(c => c.enabled).ToArray();
+            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+            foreach (Collider t in all.Where(c => c.isTrigger && Moving(c)))
+            {
+                Bounds tb = t.bounds;
+                foreach (Collider c in all)
+                {
+                    if (c == t || c.transform.root == t.transform.root || !Overlap(tb, c.bounds)) continue;
+                    now.Add((t, c));
+                    if (touching.Contains((t, c))) continue;
+                    t.gameObject.SendMessage("OnTriggerEnter", c, SendMessageOptions.DontRequireReceiver);
+                    c.gameObject.SendMessage("OnTriggerEnter", t, SendMessageOptions.DontRequireReceiver);
+                }
+            }
+            touching = now;
+        }
+
+        internal static void Reset() { touching.Clear(); }
     }
 
     public static class QualitySettings
