@@ -134,7 +134,7 @@ public class Host
             UILabel label = go.GetComponent<UILabel>();
             if (label != null && label.enabled) output.WriteLine("label " + PathOf(go.transform) + ": " + label.text);
             UISprite sprite = go.GetComponent<UISprite>();
-            if (sprite != null && sprite.enabled && go.name != "Background") output.WriteLine("sprite " + PathOf(go.transform) + ": " + sprite.spriteName);
+            if (sprite != null && sprite.enabled && go.name != "Background" && sprite.spriteName != "") output.WriteLine("sprite " + PathOf(go.transform) + ": " + sprite.spriteName);
             if (Tappable(go)) output.WriteLine("button " + PathOf(go.transform));
         }
         foreach (string drawn in GUI.lastFrame) output.WriteLine("gui " + drawn);

@@ -32,6 +32,13 @@ public static class Make
         return c;
     }
 
+    /// <summary>Sets more inspector values on a component already made.</summary>
+    public static T With<T>(this T c, Action<T> set) where T : Component
+    {
+        set(c);
+        return c;
+    }
+
     public static UILabel Label(GameObject parent, string name, string text = "")
     {
         UILabel label = Obj(name, parent).With<UILabel>();

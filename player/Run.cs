@@ -2,6 +2,7 @@
 // power-up boxes, the hero on three lanes, the camera, and the HUD that GameDirector joins.
 using System;
 using System.Linq;
+using AnimationOrTween;
 using UnityEngine;
 
 public static partial class Scenes
@@ -275,6 +276,53 @@ public static partial class Scenes
         return dink;
     }
 
+    static GameObject GameOver(GameObject root)
+    {
+        GameObject panel = Make.Obj("GameOverPanel", root);
+        Make.Clips(panel, 0.5f, "GameOverIn");
+        GameOverUIManager manager = panel.With<GameOverUIManager>(g =>
+        {
+            g.levelName = MainMenu;
+            g.distanceReachedLabel = Make.Label(panel, "DistanceLabel", "Distance");
+            g.distanceReachedValue = Make.Label(panel, "DistanceValue");
+            g.gemsCollectedLabel = Make.Label(panel, "GemsLabel", "Gems");
+            g.gemsCollectedValue = Make.Label(panel, "GemsValue");
+            g.maxEvasionLabel = Make.Label(panel, "EvasionLabel", "Evasion");
+            g.maxEvasionValue = Make.Label(panel, "EvasionValue");
+            g.totalLabel = Make.Label(panel, "TotalLabel", "Total");
+            g.totalValue = Make.Label(panel, "TotalValue");
+            g.newRecordLabel = Make.Label(panel, "NewRecordLabel", "New record!");
+            g.newRecordLabel.gameObject.With<TweenScale>(t => { t.to = new Vector3(1.3f, 1.3f, 1f); t.style = UITweener.Style.PingPong; t.duration = 0.5f; });
+            g.newRecordParticles = Make.Obj("NewRecordParticles", panel).With<ParticleSystem>();
+            g.audioSource = panel.With<AudioSource>();
+            g.audioSourceHighScore = Make.Obj("HighScoreAudio", panel).With<AudioSource>();
+            g.pointsSound = Make.Sound("points"); g.newHighScoreSound = Make.Sound("new high score");
+            g.pointsScrollTime = 2f;
+        });
+        foreach (string button in new[] { "PlayAgain", "Back" })
+            Plays(Make.Widget(panel, button + "Button", button == "Back" ? "Menu" : "Play again"), panel, Direction.Reverse, "GameOverIn")
+                .With(p => { p.eventReceiver = panel; p.callWhenFinished = "On" + button + "Complete"; p.disableWhenFinished = DisableCondition.DoNotDisable; });
+        panel.SetActiveRecursively(false);
+        return panel;
+    }
+
+    static void Pause(GameObject root)
+    {
+        GameObject panel = Panel(root, "PausePanel");
+        panel.With<PauseUIManager>(p =>
+        {
+            p.levelName = MainMenu;
+            p.pupupWindow = YesNoWindow(root, "GiveUpWindow");
+        });
+        Make.Label(panel, "Title", "Paused");
+        Plays(Make.Button(panel, "ResumeButton", panel, "OnResume", "Resume"), panel, Direction.Reverse);
+        Make.Button(panel, "GiveUpButton", panel, "OnGiveUp", "Give up");
+        panel.SetActiveRecursively(false);
+        GameObject pause = Make.Widget(root, "PauseButton");
+        pause.transform.localPosition = new Vector3(430, 280, 0);
+        Plays(pause, panel, Direction.Forward);
+    }
+
     static void Ends(Animation anim, string clip, string function)
     {
         anim[clip].clip.AddEvent(new AnimationEvent { time = anim[clip].length, functionName = function });
@@ -363,9 +411,8 @@ public static partial class Scenes
             t.leftFireButton = fireLH.transform; t.rightFireButton = fireRH.transform;
         });
 
-        GameObject gameOver = Make.Obj("GameOverPanel", root);
-        Make.Clips(gameOver, 0.5f, "GameOverIn");
-        gameOver.SetActiveRecursively(false);
+        GameObject gameOver = GameOver(root);
+        Pause(root);
 
         Make.Obj("GameObjectFinder", root).With<GameObjectFinder>(f =>
         {

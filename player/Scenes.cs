@@ -18,8 +18,11 @@ public static partial class Scenes
         Engine.RegisterScene(Game, BuildGame);
     }
 
+    /// <summary>The loading screen, and the managers that keep themselves for the whole run of the
+    /// program (made once here, so no later scene holds a second copy).</summary>
     static void BuildFirstLoad()
     {
+        Managers();
         GameObject root = UIRoot();
         FirstLoadUIManager first = Make.Obj("FirstLoad", root).With<FirstLoadUIManager>();
         first.levelName = MainMenu;
@@ -61,7 +64,6 @@ public static partial class Scenes
 
     static void BuildMainMenu()
     {
-        Managers();
         GameObject root = UIRoot();
         ZalvavelUIRootRatioResizer resizer = root.GetComponent<ZalvavelUIRootRatioResizer>();
         GUIAtlasManager atlases = AtlasManager();
@@ -105,6 +107,8 @@ public static partial class Scenes
         MainMenuUIManager mainUI = mainMenu.With<MainMenuUIManager>(m => { m.atlasManager = atlases; m.levelName = Game; });
         Make.Button(mainMenu, "PlayButton", mainMenu, "OnPlayButtonClick", "Play");
 
+        Stats(root, mainMenu);
+
         GameObject preGame = Make.Obj("PreGameMenu", root);
         Make.Clips(preGame, 0.5f, "PreGameIn");
         preGame.SetActiveRecursively(false);
@@ -128,7 +132,22 @@ public static partial class Scenes
         });
     }
 
-    /// <summary>The managers that keep themselves across scene loads (a later copy removes itself).</summary>
+    static void Stats(GameObject root, GameObject mainMenu)
+    {
+        GameObject screen = Panel(root, "StatsScreen");
+        screen.With<StatsUIManager>(s =>
+        {
+            UILabel Row(string name) { Make.Label(screen, name + "Label", name); return Make.Label(screen, name + "Value"); }
+            s.burnsModeValue = Row("Burns"); s.distanceTraveledValue = Row("Distance"); s.gemsCollectedValue = Row("Gems");
+            s.jumpsModeValue = Row("Jumps"); s.obstacleAvoidedValue = Row("Evasions"); s.powerUpsCollectedValue = Row("PowerUps");
+            s.slidesModeValue = Row("Slides"); s.favouritePowerUpValue = Row("FavouritePowerUp"); s.favouriteUpgradeValue = Row("FavouriteUpgrade");
+        });
+        BackButton(screen, mainMenu, "MainMenuOut");
+        screen.SetActiveRecursively(false);
+        OpenButton(mainMenu, "StatsButton", screen, "MainMenuOut");
+    }
+
+    /// <summary>The managers that keep themselves across scene loads.</summary>
     static void Managers()
     {
         Make.Obj("StoreManager").With<StoreManager>(s =>

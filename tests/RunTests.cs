@@ -3,43 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class RunTests : Fresh
+public class RunTests : Runs
 {
-    GameObject dink;
-
-    /// <summary>From the main menu's Play to the run, on the first run's clear tutorial track.</summary>
-    void StartRun()
-    {
-        Play(4f);
-        Do("tap PlayButton");
-        host.Frames(0.5f);
-        Assert.Equal(Scenes.Game, Engine.loadedLevelName);
-        dink = GameObject.Find("Dink");
-    }
-
-    void WaitUntil(Func<bool> done, float seconds = 5f)
-    {
-        for (int i = 0; i < seconds * 30 && !done(); i++) host.Frames(Host.FrameTime);
-        Assert.True(done());
-    }
-
-    /// <summary>Places one of the world's own prefabs through its pool, ahead of the hero on a lane.</summary>
-    GameObject Place(GameObject prefab, int lane, float ahead, float height = 0f)
-    {
-        GameObject go = GameObjectPool.SpawnObject(prefab);
-        go.transform.position = new Vector3(Scenes.Lanes[lane], height, dink.transform.position.z + ahead);
-        return go;
-    }
-
-    static Environment World { get { return WorldDirector.instance.environments[WorldDirector.instance._currentEnvironmentIndex]; } }
-
-    void PassWith(GameObject obstacle, string command)
-    {
-        WaitUntil(() => obstacle.transform.position.z - dink.transform.position.z < 3f);
-        Do(command);
-        WaitUntil(() => dink.transform.position.z > obstacle.transform.position.z + 1f);
-    }
-
     [Fact]
     public void ARunFromThePlayerAnswersSwipesKeysGemsAndCrashes()
     {

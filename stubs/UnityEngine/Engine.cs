@@ -150,13 +150,9 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
+        // Scenes load first, so an object that a loaded scene's Awake destroys is gone before its Start.
         static void EndOfFrame()
         {
-            foreach (var d in destroys.Where(d => d.at <= Time.time).ToArray())
-            {
-                destroys.Remove(d);
-                DestroyNow(d.target);
-            }
             foreach (var l in loads.ToArray())
             {
                 if (l.op.frames++ < 1) continue;
@@ -164,6 +160,11 @@ namespace UnityEngine
                 Load(l.index, l.additive);
                 l.op.isDone = true;
                 l.op.progress = 1f;
+            }
+            foreach (var d in destroys.Where(d => d.at <= Time.time).ToArray())
+            {
+                destroys.Remove(d);
+                DestroyNow(d.target);
             }
         }
 
