@@ -91,9 +91,14 @@ public class Host
         }
     }
 
+    /// <summary>The names from the root down; a name that siblings share gets its place among them, as Name[2].</summary>
     public static string PathOf(Transform t)
     {
-        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+        string name = t.name;
+        Transform[] same = (t.parent == null ? Engine.SceneObjects().Where(o => o.transform.parent == null).Select(o => o.transform)
+            : t.parent.Cast<Transform>()).Where(s => s.name == t.name).ToArray();
+        if (same.Length > 1) name += "[" + (Array.IndexOf(same, t) + 1) + "]";
+        return t.parent == null ? name : PathOf(t.parent) + "/" + name;
     }
 
     static bool Tappable(GameObject go)
@@ -115,14 +120,15 @@ public class Host
     public static GameObject Find(string name)
     {
         GameObject[] all = Engine.SceneObjects().Where(go => go.active
-            && (go.name == name || PathOf(go.transform).EndsWith("/" + name))).ToArray();
+            && (go.name == name || ("/" + PathOf(go.transform)).EndsWith("/" + name))).ToArray();
         return all.FirstOrDefault(Tappable) ?? all.FirstOrDefault();
     }
 
+    /// <summary>As UICamera, a tap reaches only an object whose collider is on.</summary>
     void Tap(string name)
     {
         GameObject go = Find(name);
-        if (go == null) { output.WriteLine("nothing to tap named " + name); return; }
+        if (go == null || !Tappable(go)) { output.WriteLine("nothing to tap named " + name); return; }
         UICamera.Tap(go);
         Engine.Frame(FrameTime);
     }

@@ -68,6 +68,7 @@ public static partial class Scenes
         ZalvavelUIRootRatioResizer resizer = root.GetComponent<ZalvavelUIRootRatioResizer>();
         GUIAtlasManager atlases = AtlasManager();
         Make.Obj("MainMenuLoader").With<MainMenuLoader>();
+        Make.Obj("DebugResetButton").With<DebugResetButton>();
 
         GameObject viewport = Make.Obj("MenuViewport", root);
         viewport.With<Camera>(c => c.orthographic = true);
@@ -108,9 +109,13 @@ public static partial class Scenes
         Make.Button(mainMenu, "PlayButton", mainMenu, "OnPlayButtonClick", "Play");
 
         Stats(root, mainMenu);
+        Shop(root, mainMenu);
+        Outfits(root, mainMenu);
+        MenuCharacter();
 
         GameObject preGame = Make.Obj("PreGameMenu", root);
         Make.Clips(preGame, 0.5f, "PreGameIn");
+        PreGame(root, mainMenu, preGame, atlases);
         preGame.SetActiveRecursively(false);
 
         Make.Obj("GameInitializer").With<GameInitializer>(g =>

@@ -352,9 +352,9 @@ public class PreGameUIManager : MonoBehaviour
         }
     }
 
-    public void OnBuyPowerupClick(bool ok)
+    public void OnBuyPowerupClick(ZalvavelUIYesNoWindow.Result result)
     {
-        if (ok)
+        if (result == ZalvavelUIYesNoWindow.Result.OK)
         {
             ShopItemIcon icon = _currentElemToBuy.transform.parent.GetComponent<ShopItemIcon>();
 
@@ -370,7 +370,7 @@ public class PreGameUIManager : MonoBehaviour
         _currentElemToBuy = null;
     }
 
-    public void OnCantBuyClick(bool ok)
+    public void OnCantBuyClick(ZalvavelUIYesNoWindow.Result result)
     {
         _currentElemToBuy = null;
     }

@@ -19,13 +19,13 @@ public abstract class Fresh : IDisposable
     }
 
     /// <summary>As a new start of the program: no objects, and the game's static state back to its defaults
-    /// (the game's own and engine objects, and flags; constants, tables and names stay).</summary>
+    /// (the game's own and engine objects, flags and event handlers; constants, tables and names stay).</summary>
     protected static void Restart()
     {
         Engine.Reset();
         foreach (Type t in typeof(GameData).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition))
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                if (!f.IsLiteral && !f.IsInitOnly && (f.FieldType == typeof(bool) || (!f.FieldType.IsValueType
+                if (!f.IsLiteral && !f.IsInitOnly && (f.FieldType == typeof(bool) || typeof(Delegate).IsAssignableFrom(f.FieldType) || (!f.FieldType.IsValueType
                     && (f.FieldType.Assembly == typeof(GameData).Assembly || f.FieldType.Assembly == typeof(GameObject).Assembly))))
                     f.SetValue(null, f.FieldType == typeof(bool) ? (object)false : null);
     }

@@ -26,4 +26,13 @@ public class StartTests : Fresh
         Assert.Equal(0.5f, music.volume);
         Assert.Empty(Engine.errors);
     }
+
+    [Fact]
+    public void AnalyticsOpensASessionAtStartEndsItOnPauseAndQuitAndResumesIt()
+    {
+        FlurryAgent.sent.Clear();
+        Play(4f);
+        Do("pause", "resume", "quit");
+        Assert.Equal(new[] { "session start <FLURRY_APP_ID>", "page view", "session end", "session start <FLURRY_APP_ID>", "session end" }, FlurryAgent.sent);
+    }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the Google Play billing plug-in (GoogleIAB, GoogleIABManager, GooglePurchase,
 // GoogleSkuInfo), written from StoreManager's calls. It answers unpaid: billing is supported, an
 // inventory query answers a sku for each asked id (no catalogue, so an empty title and price),
-// a purchase fails and a consume finds nothing owned. Nothing here can make it pay.
+// a purchase fails and a consume finds nothing owned. Nothing here can make it pay. As the real
+// plug-in, it answers through its manager object on a later frame.
 using System;
 using System.Collections.Generic;
 
@@ -20,8 +21,28 @@ public class GoogleSkuInfo
     public string price = "";
 }
 
-public static class GoogleIABManager
+public class GoogleIABManager : UnityEngine.MonoBehaviour
 {
+    static readonly Queue<Action> answers = new Queue<Action>();
+    static GoogleIABManager host;
+
+    static void Later(Action answer)
+    {
+        if (host == null)
+        {
+            answers.Clear();
+            UnityEngine.GameObject go = new UnityEngine.GameObject("GoogleIABManager");
+            DontDestroyOnLoad(go);
+            host = go.AddComponent<GoogleIABManager>();
+        }
+        answers.Enqueue(answer);
+    }
+
+    void Update()
+    {
+        for (int n = answers.Count; n > 0; n--) answers.Dequeue()();
+    }
+
     public static event Action billingSupportedEvent;
     public static event Action<string> billingNotSupportedEvent;
     public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
@@ -32,10 +53,10 @@ public static class GoogleIABManager
     public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
     public static event Action<string> consumePurchaseFailedEvent;
 
-    internal static void BillingSupported() { billingSupportedEvent?.Invoke(); }
-    internal static void Inventory(List<GoogleSkuInfo> skus) { queryInventorySucceededEvent?.Invoke(new List<GooglePurchase>(), skus); }
-    internal static void PurchaseFailed(string error) { purchaseFailedEvent?.Invoke(error); }
-    internal static void ConsumeFailed(string error) { consumePurchaseFailedEvent?.Invoke(error); }
+    internal static void BillingSupported() { Later(() => billingSupportedEvent?.Invoke()); }
+    internal static void Inventory(List<GoogleSkuInfo> skus) { Later(() => queryInventorySucceededEvent?.Invoke(new List<GooglePurchase>(), skus)); }
+    internal static void PurchaseFailed(string error) { Later(() => purchaseFailedEvent?.Invoke(error)); }
+    internal static void ConsumeFailed(string error) { Later(() => consumePurchaseFailedEvent?.Invoke(error)); }
 }
 
 public static class GoogleIAB

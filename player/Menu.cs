@@ -1,0 +1,148 @@
+// The menu's screens: the shop with its three pages, the pre-game menu, the outfits, the
+// statistics, and the menu character that wears the outfits.
+using AnimationOrTween;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static GameObject shopIcon;
+
+    /// <summary>The icon that the shop, the pre-game menu and the outfits fill their grids with.</summary>
+    static GameObject ShopIconPrefab()
+    {
+        if (shopIcon != null) return shopIcon;
+        return shopIcon = Make.Prefab(() =>
+        {
+            GameObject root = Make.Obj("ShopIcon");
+            GameObject background = Make.Obj("Background", root);
+            background.With<UISprite>();
+            background.With<BoxCollider>(c => c.size = new Vector3(100, 100, 1));
+            ZalvavelUISelectableIcon selectable = background.With<ZalvavelUISelectableIcon>(s =>
+            {
+                s.normalSprite = "icon_normal"; s.ownedSprite = "icon_owned"; s.selectedSprite = "icon_selected"; s.disabledSprite = "icon_disabled";
+            });
+            background.With<ZalvavelUIButtonOnPageSlider>();
+            GameObject plus = Make.Sprite(root, "Plus", "plus").gameObject;
+            plus.With<BoxCollider>(c => c.size = new Vector3(30, 30, 1));
+            plus.With<ZalvavelUIButtonOnPageSlider>();
+            root.With<ShopItemIcon>(i =>
+            {
+                i.iconBackground = selectable;
+                i.icon = Make.Sprite(root, "Icon");
+                i.numberIndicatorIcon = Make.Sprite(root, "CountBadge", "count_badge").gameObject;
+                i.numberIndicatorLabel = Make.Label(root, "Count");
+                i.plusIcon = plus;
+                i.greenV = Make.Sprite(root, "Tick", "green_v");
+            });
+            return root;
+        });
+    }
+
+    static UIGrid Grid(GameObject page)
+    {
+        return Make.Obj("Grid", page).With<UIGrid>(g => { g.cellWidth = 120f; g.cellHeight = 120f; g.maxPerLine = 4; });
+    }
+
+    static void Shop(GameObject root, GameObject mainMenu)
+    {
+        GameObject screen = Panel(root, "ShopScreen");
+        GameObject pages = Make.Obj("Pages", screen);
+        pages.With<UIPanel>(p => { p.clipping = UIDrawCall.Clipping.SoftClip; p.clipRange = new Vector4(0, 0, 600, 400); });
+        GameObject[] panels = { Make.Obj("PowerUps", pages), Make.Obj("Upgrades", pages), Make.Obj("GemPacks", pages) };
+        foreach (GameObject page in panels)
+        {
+            Grid(page);
+            page.With<ZalvavelUISlidingPageContent>();
+        }
+        GameObject marker = Make.Obj("PageMarker", screen);
+        Make.Label(marker, "PageName");
+        ZalvavelUIPageMarker pageMarker = marker.With<ZalvavelUIPageMarker>(m =>
+        {
+            m.backgroundMarker = Make.Prefab(() => Make.Sprite(null, "PageDot", "page_dot").gameObject).GetComponent<UISprite>();
+            m.highlightMarker = Make.Prefab(() => Make.Sprite(null, "PageDotLit", "page_dot_lit").gameObject).GetComponent<UISprite>();
+            m.changePageAudio = Make.Sound("page");
+        });
+        ZalvavelUIPageSlider slider = pages.With<ZalvavelUIPageSlider>(s =>
+        {
+            s.cellWidth = 600f; s.pageMarker = pageMarker;
+            s.pageNames = new[] { "Power-ups", "Upgrades", "Gem packs" };
+            s.listeningPageChangeEvent = new[] { screen };
+        });
+
+        ZalvavelUIYesNoWindow buyWindow = YesNoWindow(root, "ShopBuyWindow"), dialog = YesNoWindow(root, "ShopDialog");
+        screen.With<ShopUIManager>(s =>
+        {
+            s.pupupWindow = buyWindow; s.dialogWnd = dialog;
+            s.panels = panels; s.pageSlider = slider;
+            s.shopIconPrefab = ShopIconPrefab();
+            s.loadingIconPrefab = Make.Prefab(() => LoadingIcon(null));
+            s.interentNotReachableLabelPrefab = Make.Prefab(() => Make.Label(null, "NoInternet", "No connection").gameObject);
+            s.nameLabel = Make.Label(screen, "NameLabel");
+            s.descriptionLabel = Make.Label(screen, "DescriptionLabel");
+            s.itemPriceLabel = Make.Label(screen, "PriceLabel");
+            s.priceIcon = Make.Sprite(screen, "PriceIcon", "gem");
+            s.previewSprite = Make.Sprite(screen, "Preview");
+            s.buyButton = Make.ImageButton(Make.Button(screen, "BuyButton", screen, "OnBuyClick", "Buy"), "buy");
+            GameObject equip = Make.Button(screen, "EquipButton", screen, "OnEquipClick", "Equip");
+            Make.Clips(equip, 0.5f, "EquipPulse");
+            s.equipButton = Make.ImageButton(equip, "equip");
+        });
+        BackButton(screen, mainMenu, "MainMenuOut");
+        screen.SetActiveRecursively(false);
+        OpenButton(mainMenu, "ShopButton", screen, "MainMenuOut");
+    }
+
+    static void PreGame(GameObject root, GameObject mainMenu, GameObject preGame, GUIAtlasManager atlases)
+    {
+        preGame.With<UIPanel>();
+        UIPanel powerUps = Make.Obj("PowerUps", preGame).With<UIPanel>(), upgrades = Make.Obj("Upgrades", preGame).With<UIPanel>();
+        Grid(powerUps.gameObject);
+        Grid(upgrades.gameObject);
+        preGame.With<PreGameUIManager>(p =>
+        {
+            p.atlasManager = atlases;
+            p.pupupWindow = YesNoWindow(root, "PreGameBuyWindow");
+            p.dialogWindow = YesNoWindow(root, "PreGameDialog");
+            p.shopIconPrefab = ShopIconPrefab();
+            p.levelName = Game;
+            p.powerUpsPanel = powerUps; p.upgradesPanel = upgrades;
+            p.selectedPowerUpLabel = Make.Label(preGame, "PowerUpLabel");
+            p.selectedUpgradeLabel = Make.Label(preGame, "UpgradeLabel");
+            Make.Label(preGame, "PreviousScoreLabel", "Last score");
+            p.previousScoreValue = Make.Label(preGame, "PreviousScoreValue");
+            Make.Label(preGame, "HighestScoreLabel", "Best score");
+            p.highestScoreValue = Make.Label(preGame, "HighestScoreValue");
+        });
+        Make.Button(preGame, "PlayButton", preGame, "OnPlayButtonClick", "Play");
+        BackButton(preGame, mainMenu, "MainMenuOut").GetComponent<UIButtonPlayAnimation>().clipName = "PreGameIn";
+    }
+
+    static void Outfits(GameObject root, GameObject mainMenu)
+    {
+        GameObject screen = Panel(root, "OutfitsScreen");
+        GameObject preview = Make.Obj("Preview", screen);
+        OutfitDresser previewDresser = Body(preview, false);
+        string[] categories = { "Hats", "Masks", "Props", "Boots", "Skins" };
+        screen.With<OutfitUIManager>(o =>
+        {
+            o.yesNoWindow = YesNoWindow(root, "OutfitBuyWindow");
+            o.dialogWindow = YesNoWindow(root, "OutfitDialog");
+            o.outfitGrids = System.Array.ConvertAll(categories, c => Grid(Make.Obj(c, screen)));
+            o.shopIconPrefab = ShopIconPrefab();
+            o.dresser = previewDresser;
+            o.characterPreviev = preview;
+            o.mainMenuCharacterName = "MainMenuDinkDresser";
+        });
+        BackButton(screen, mainMenu, "MainMenuOut");
+        screen.SetActiveRecursively(false);
+        OpenButton(mainMenu, "OutfitsButton", screen, "MainMenuOut");
+    }
+
+    /// <summary>The dressed character that stands in the menu.</summary>
+    static OutfitDresser MenuCharacter()
+    {
+        GameObject character = Make.Obj("MainMenuDinkDresser");
+        Make.Clips(character, 1f, "menu_idle", "menu_head", "menu_hand", "menu_feet");
+        return Body(character, false);
+    }
+}
