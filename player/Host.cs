@@ -138,7 +138,8 @@ public class Host
         foreach (GameObject go in Engine.SceneObjects().Where(g => g.active).OrderBy(g => PathOf(g.transform), StringComparer.Ordinal))
         {
             UILabel label = go.GetComponent<UILabel>();
-            if (label != null && label.enabled) output.WriteLine("label " + PathOf(go.transform) + ": " + label.text);
+            if (label != null && label.enabled)
+                output.WriteLine("label " + PathOf(go.transform) + ": " + label.text + (label.color != Color.white ? " (highlighted)" : ""));
             UISprite sprite = go.GetComponent<UISprite>();
             if (sprite != null && sprite.enabled && go.name != "Background" && sprite.spriteName != "") output.WriteLine("sprite " + PathOf(go.transform) + ": " + sprite.spriteName);
             if (Tappable(go)) output.WriteLine("button " + PathOf(go.transform));

@@ -146,3 +146,118 @@ public static partial class Scenes
         return Body(character, false);
     }
 }
+
+public static partial class Scenes
+{
+    static void Achievements(GameObject root, GameObject mainMenu)
+    {
+        GameObject screen = Panel(root, "AchievementsScreen");
+        GameObject row = Make.Prefab(() =>
+        {
+            GameObject go = Make.Obj("Achievement");
+            Make.Sprite(go, "Icon");
+            Make.Obj("Background", go).With<UITiledSprite>();
+            go.With<ZalvavelUIAchievement>(a =>
+            {
+                a.nameLabel = Make.Label(go, "Name"); a.descriptionLabel = Make.Label(go, "Description");
+                a.normalIcoSprite = "achievement_done"; a.disabledIcoSprite = "achievement_locked";
+                a.normalBkgSprite = "row_done"; a.disabledBkgSprite = "row_locked";
+            });
+            return go;
+        });
+        UIPanel list = Make.Obj("List", screen).With<UIPanel>();
+        screen.With<AchievementUIManager>(a =>
+        {
+            a.loadingIconPrefab = Make.Prefab(() => LoadingIcon(null));
+            a.interentNotReachableLabelPrefab = Make.Prefab(() => Make.Label(null, "NoInternet", "No connection").gameObject);
+            a.redAchievementPrefab = row;
+            a.panel = list;
+            a.grid = Make.Obj("Grid", list.gameObject).With<UIGrid>(g => { g.arrangement = UIGrid.Arrangement.Vertical; g.cellHeight = 60f; g.sorted = true; });
+        });
+        BackButton(screen, mainMenu, "MainMenuOut");
+        screen.SetActiveRecursively(false);
+        OpenButton(mainMenu, "AchievementsButton", screen, "MainMenuOut");
+    }
+
+    static void Leaderboards(GameObject root, GameObject mainMenu)
+    {
+        GameObject screen = Panel(root, "LeaderboardsScreen");
+        ZalvavelUILeaderboardElement Row(string name) => Make.Prefab(() =>
+        {
+            GameObject go = Make.Obj(name);
+            return go.With<ZalvavelUILeaderboardElement>(e =>
+            {
+                e.rank = Make.Label(go, "Rank"); e.userName = Make.Label(go, "Name"); e.score = Make.Label(go, "Score");
+            }).gameObject;
+        }).GetComponent<ZalvavelUILeaderboardElement>();
+        UIPanel list = Make.Obj("List", screen).With<UIPanel>(p => { p.clipping = UIDrawCall.Clipping.SoftClip; p.clipRange = new Vector4(0, 0, 600, 400); });
+        GameObject scopes = Make.Obj("TimeScopes", screen);
+        LeaderboardUIManager manager = screen.With<LeaderboardUIManager>(l =>
+        {
+            l.loadingIconPrefab = Make.Prefab(() => LoadingIcon(null));
+            l.interentNotReachableLabelPrefab = Make.Prefab(() => Make.Label(null, "NoInternet", "No connection").gameObject);
+            l.darkElementPrefab = Row("DarkRow"); l.lightElementPrefab = Row("LightRow");
+            l.leaderboardNextButton = Make.Prefab(() => Make.Button(null, "PageButton", null, null, ""));
+            l.leaderboardPanel = list;
+            l.leaderBoardGrid = Make.Obj("Grid", list.gameObject).With<UIGrid>(g => { g.arrangement = UIGrid.Arrangement.Vertical; g.cellHeight = 50f; g.sorted = true; });
+            Make.Label(screen, "PreviousScoreLabel", "Last score");
+            l.previousScoreValue = Make.Label(screen, "PreviousScoreValue");
+            Make.Label(screen, "HighestScoreLabel", "Best score");
+            l.highestScoreValue = Make.Label(screen, "HighestScoreValue");
+            l.onlyFriendButton = Make.ImageButton(Make.Button(screen, "FriendsButton", screen, "OnShowFriendsButtonClick", "Friends"), "friends");
+            l.globalButton = Make.ImageButton(Make.Button(screen, "GlobalButton", screen, "OnGlobalButtonClick", "Global"), "global");
+        });
+        Make.Button(screen, "FindMeButton", screen, "OnFindYouButtonClick", "Find me");
+        foreach (string scope in new[] { "Daily", "Week", "AllTime" })
+            Make.Widget(scopes, scope + "Checkbox", scope).With<UICheckbox>(c =>
+            {
+                c.isChecked = scope == "AllTime";
+                c.eventReceiver = screen; c.functionName = "On" + scope + "Activate"; c.radioButtonRoot = scopes.transform;
+            });
+        BackButton(screen, mainMenu, "MainMenuOut");
+        screen.SetActiveRecursively(false);
+        OpenButton(mainMenu, "LeaderboardsButton", screen, "MainMenuOut");
+    }
+
+    static UISlider VolumeSlider(GameObject screen, string name)
+    {
+        GameObject go = Make.Widget(screen, name);
+        UISlider slider = go.With<UISlider>(s => { s.eventReceiver = go; s.functionName = "OnSliderChange"; });
+        go.With<ZalvavelUISliderWithButtons>(s =>
+        {
+            s.minButton = Make.ImageButton(Make.Button(go, "MinButton", go, null, "Off"), "volume_min");
+            s.maxButton = Make.ImageButton(Make.Button(go, "MaxButton", go, null, "Full"), "volume_max");
+        });
+        return slider;
+    }
+
+    static void Options(GameObject root, GameObject mainMenu)
+    {
+        GameObject screen = Panel(root, "OptionsScreen");
+        GameObject sides = Make.Obj("InterfaceSide", screen);
+        UICheckbox Side(string name) => Make.Widget(sides, name, name).With<UICheckbox>(c => c.radioButtonRoot = sides.transform);
+        GameObject gree = Make.Button(screen, "GreeButton", screen, "OnAndroidSocialPlatformSwitchButtonClick", "GREE");
+        GameObject facebook = Make.Button(screen, "FacebookButton", screen, "OnFacebookButtonClick", "Facebook");
+        ZalvavelUIToggleImageButton Toggle(GameObject go, string sprite) => go.With<ZalvavelUIToggleImageButton>(t =>
+        {
+            t.target = go.transform.Find("Background").GetComponent<UISprite>();
+            t.normalSprite = t.hoverSprite = sprite + "_off"; t.pressedSprite = sprite + "_off_down"; t.disabledSprite = sprite + "_off_disabled";
+            t.toggledNormaleSprite = t.toggledHoverSprite = sprite + "_on"; t.toggledPressedSprite = sprite + "_on_down"; t.toggledDisabledSprite = sprite + "_on_disabled";
+        });
+        screen.With<OptionUIManager>(o =>
+        {
+            o.pupupWindow = YesNoWindow(root, "SocialPlatformWindow");
+            o.musicSlider = VolumeSlider(screen, "MusicSlider");
+            o.soundSlider = VolumeSlider(screen, "SoundSlider");
+            o.leftInterfaceCheckbox = Side("LeftHanded");
+            o.rightInterfaceCheckbox = Side("RightHanded");
+            o.iOSSocialSwitchButton = Make.ImageButton(Make.Button(screen, "GameCenterButton", screen, "OnSocialPlatformSwitchButtonClick", "Game Center"), "game_center");
+            o.androidSocialSwitchButton = Toggle(gree, "gree");
+            o.facebookButton = Toggle(facebook, "facebook");
+            o.debugLabelForAchievements = Make.Label(screen, "DebugLabel");
+        });
+        BackButton(screen, mainMenu, "MainMenuOut");
+        screen.SetActiveRecursively(false);
+        OpenButton(mainMenu, "OptionsButton", screen, "MainMenuOut");
+    }
+}

@@ -1,5 +1,6 @@
 // The scenes of the game as the player builds them: the objects and inspector values that the
 // scripts read, with blank widgets where the art would be.
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -111,6 +112,9 @@ public static partial class Scenes
         Stats(root, mainMenu);
         Shop(root, mainMenu);
         Outfits(root, mainMenu);
+        Achievements(root, mainMenu);
+        Leaderboards(root, mainMenu);
+        Options(root, mainMenu);
         MenuCharacter();
 
         GameObject preGame = Make.Obj("PreGameMenu", root);
@@ -170,8 +174,18 @@ public static partial class Scenes
                 if (f.FieldType == typeof(string) && f.Name.EndsWith("SocialPlatformID"))
                     f.SetValue(s, f.Name.Substring(0, f.Name.Length - "SocialPlatformID".Length));
             s.LEADERBOARD_ID = "best_points";
+            // What the game registered on the social service.
+            Gree.Platform.Start(s.GetSocialPlatformIDList(), new[] { s.LEADERBOARD_ID });
         });
-        Make.Obj("AchievementsManager").With<AchievementsManager>();
+        Make.Obj("AchievementsManager").With<AchievementsManager>(a =>
+        {
+            // The targets, line by line in the order the fields are declared: ten gemstone tiers, then five a line.
+            int[][] targets = { new[] { 10, 25, 50, 100, 250, 500, 1000, 2500, 5000, 10000 }, new[] { 500, 1000, 2500, 5000, 10000 } };
+            int[] steps = { 1, 10, 50, 100, 250 };
+            FieldInfo[] fields = typeof(AchievementsManager).GetFields().Where(f => f.Name.EndsWith("AchieveValue")).ToArray();
+            for (int i = 0; i < fields.Length; i++)
+                fields[i].SetValue(a, i < 10 ? targets[0][i] : i < 15 ? targets[1][i - 10] : steps[(i - 15) % 5]);
+        });
         Make.Obj("AnalyticsManager").With<AnalyticsManager>();
     }
 

@@ -135,6 +135,7 @@ public class OptionUIManager : MonoBehaviour
 		{
 			_sm.SocialGreeLogout();
 		}
+		_gamedata.SaveOptions();
 	}
 
 	private void OnChangeSocialPlatformClick(ZalvavelUIYesNoWindow.Result result)

@@ -55,6 +55,16 @@ namespace Gree
     public static class Platform
     {
         public static User GetLocalUser() { return Authorizer.IsAuthorized() ? User.local : null; }
+
+        /// <summary>The service's data for this run of the program (the host's setting): the
+        /// game's registered achievements at no progress, and its leaderboards with no scores yet.</summary>
+        public static void Start(IEnumerable<string> achievementIds, IEnumerable<string> leaderboardIds)
+        {
+            Achievement.progress.Clear();
+            foreach (string id in achievementIds) Achievement.progress[id] = 0;
+            Score.best.Clear();
+            foreach (string id in leaderboardIds) Score.best[id] = new Dictionary<string, long>();
+        }
     }
 
     public static class Authorizer

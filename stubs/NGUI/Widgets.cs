@@ -152,11 +152,13 @@ public class UISlider : MonoBehaviour
     }
 }
 
-/// <summary>A checkbox: a tap toggles it; a change is sent to functionName on eventReceiver.</summary>
+/// <summary>A checkbox: a tap toggles it; a change is sent to functionName on eventReceiver. Under a
+/// radioButtonRoot, a tap checks it and unchecks the others there.</summary>
 public class UICheckbox : MonoBehaviour
 {
     public GameObject eventReceiver;
     public string functionName = "OnActivate";
+    public Transform radioButtonRoot;
     bool _checked = true;
 
     public bool isChecked
@@ -166,10 +168,13 @@ public class UICheckbox : MonoBehaviour
         {
             if (_checked == value) return;
             _checked = value;
+            if (value && radioButtonRoot != null)
+                foreach (UICheckbox other in radioButtonRoot.GetComponentsInChildren<UICheckbox>())
+                    if (other != this) other.isChecked = false;
             if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
                 eventReceiver.SendMessage(functionName, value, SendMessageOptions.DontRequireReceiver);
         }
     }
 
-    void OnClick() { isChecked = !isChecked; }
+    void OnClick() { isChecked = radioButtonRoot != null || !isChecked; }
 }
