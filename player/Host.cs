@@ -58,6 +58,7 @@ public class Host
             case "show": Show(); break;
             case "tap": Tap(arg); break;
             case "swipe": Swipe(arg); break;
+            case "drag": Drag(arg); break;
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); Engine.Frame(FrameTime); break;
             case "gui": GUI.Press(arg); Engine.Frame(FrameTime); break;
             case "pause": Engine.Pause(true); break;
@@ -68,18 +69,47 @@ public class Host
         return true;
     }
 
+    static Vector2 Direction(string direction, float pixels)
+    {
+        switch (direction)
+        {
+            case "up": return new Vector2(0, pixels);
+            case "down": return new Vector2(0, -pixels);
+            case "left": return new Vector2(-pixels, 0);
+            case "right": return new Vector2(pixels, 0);
+            default: throw new ArgumentException("up, down, left or right");
+        }
+    }
+
+    /// <summary>A finger drags the interface from the middle of the screen (or from the object named):
+    /// down, three moves of 100 pixels a frame, and up with the last move.</summary>
+    void Drag(string arg)
+    {
+        string[] words = arg.Split(new[] { ' ' }, 2);
+        Vector2 step = Direction(words[0], 100f);
+        Vector2 start = new Vector2(Screen.width / 2, Screen.height / 2);
+        if (words.Length > 1)
+        {
+            GameObject named = Find(words[1]);
+            if (named == null) { output.WriteLine("nothing to drag named " + words[1]); return; }
+            start = UICamera.mainCamera.WorldToScreenPoint(named.transform.position);
+        }
+        GameObject go = UICamera.Hovered(start);
+        if (go == null) { output.WriteLine("nothing to drag there"); return; }
+        UICamera.Press(go, start);
+        for (int i = 0; i < 3; i++)
+        {
+            Engine.Frame(FrameTime);
+            UICamera.Move(step);
+        }
+        UICamera.Release();
+        Engine.Frame(FrameTime);
+    }
+
     /// <summary>One finger from the middle of the screen: down, three moves of 30 pixels, up.</summary>
     void Swipe(string direction)
     {
-        Vector2 step;
-        switch (direction)
-        {
-            case "up": step = new Vector2(0, 30); break;
-            case "down": step = new Vector2(0, -30); break;
-            case "left": step = new Vector2(-30, 0); break;
-            case "right": step = new Vector2(30, 0); break;
-            default: output.WriteLine("swipe up, down, left or right"); return;
-        }
+        Vector2 step = Direction(direction, 30f);
         Vector2 position = new Vector2(Screen.width / 2, Screen.height / 2);
         for (int i = 0; i <= 4; i++)
         {
@@ -121,15 +151,24 @@ public class Host
     {
         GameObject[] all = Engine.SceneObjects().Where(go => go.active
             && (go.name == name || ("/" + PathOf(go.transform)).EndsWith("/" + name))).ToArray();
-        return all.FirstOrDefault(Tappable) ?? all.FirstOrDefault();
+        return all.FirstOrDefault(Tappable) ?? all.FirstOrDefault(go => go.GetComponent<Collider>() != null) ?? all.FirstOrDefault();
     }
 
-    /// <summary>As UICamera, a tap reaches only an object whose collider is on.</summary>
+    /// <summary>As UICamera, a tap reaches only an object whose collider is on. An object of the
+    /// world (under no UIRoot) is touched where the main camera shows it.</summary>
     void Tap(string name)
     {
         GameObject go = Find(name);
-        if (go == null || !Tappable(go)) { output.WriteLine("nothing to tap named " + name); return; }
-        UICamera.Tap(go);
+        Collider c = go == null ? null : go.GetComponent<Collider>();
+        if (c == null || !c.enabled) { output.WriteLine("nothing to tap named " + name); return; }
+        if (NGUITools.FindInParents<UIRoot>(go) == null && Camera.main != null)
+        {
+            Vector2 at = Camera.main.WorldToScreenPoint(go.transform.position);
+            Input.SetTouches(new Touch { fingerId = 0, position = at, phase = TouchPhase.Began });
+            Engine.Frame(FrameTime);
+            Input.SetTouches(new Touch { fingerId = 0, position = at, phase = TouchPhase.Ended });
+        }
+        else UICamera.Tap(go);
         Engine.Frame(FrameTime);
     }
 

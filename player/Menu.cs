@@ -43,16 +43,16 @@ public static partial class Scenes
         return Make.Obj("Grid", page).With<UIGrid>(g => { g.cellWidth = 120f; g.cellHeight = 120f; g.maxPerLine = 4; });
     }
 
-    static void Shop(GameObject root, GameObject mainMenu)
+    static void Shop(GameObject root, GameObject page)
     {
         GameObject screen = Panel(root, "ShopScreen");
         GameObject pages = Make.Obj("Pages", screen);
         pages.With<UIPanel>(p => { p.clipping = UIDrawCall.Clipping.SoftClip; p.clipRange = new Vector4(0, 0, 600, 400); });
         GameObject[] panels = { Make.Obj("PowerUps", pages), Make.Obj("Upgrades", pages), Make.Obj("GemPacks", pages) };
-        foreach (GameObject page in panels)
+        foreach (GameObject panel in panels)
         {
-            Grid(page);
-            page.With<ZalvavelUISlidingPageContent>();
+            Grid(panel);
+            panel.With<ZalvavelUISlidingPageContent>();
         }
         GameObject marker = Make.Obj("PageMarker", screen);
         Make.Label(marker, "PageName");
@@ -87,9 +87,8 @@ public static partial class Scenes
             Make.Clips(equip, 0.5f, "EquipPulse");
             s.equipButton = Make.ImageButton(equip, "equip");
         });
-        BackButton(screen, mainMenu, "MainMenuOut");
         screen.SetActiveRecursively(false);
-        OpenButton(mainMenu, "ShopButton", screen, "MainMenuOut");
+        OpenButton(page, "ShopButton", screen, new Vector3(0, -60, 0));
     }
 
     static void PreGame(GameObject root, GameObject mainMenu, GameObject preGame, GUIAtlasManager atlases)
@@ -114,10 +113,12 @@ public static partial class Scenes
             p.highestScoreValue = Make.Label(preGame, "HighestScoreValue");
         });
         Make.Button(preGame, "PlayButton", preGame, "OnPlayButtonClick", "Play");
-        BackButton(preGame, mainMenu, "MainMenuOut").GetComponent<UIButtonPlayAnimation>().clipName = "PreGameIn";
+        GameObject preGameBack = BackButton(preGame, mainMenu, "MainMenuOut");
+        preGameBack.GetComponent<UIButtonPlayAnimation>().clipName = "PreGameIn";
+        preGameBack.With<ZalvavelUIButtonAnimationSelector>(s => s.buttonPlayAnimation = preGameBack.GetComponent<UIButtonPlayAnimation>());
     }
 
-    static void Outfits(GameObject root, GameObject mainMenu)
+    static void Outfits(GameObject root, GameObject page, OutfitDresser character)
     {
         GameObject screen = Panel(root, "OutfitsScreen");
         GameObject preview = Make.Obj("Preview", screen);
@@ -131,25 +132,63 @@ public static partial class Scenes
             o.shopIconPrefab = ShopIconPrefab();
             o.dresser = previewDresser;
             o.characterPreviev = preview;
-            o.mainMenuCharacterName = "MainMenuDinkDresser";
+            o.mainMenuCharacterName = character.name;
         });
-        BackButton(screen, mainMenu, "MainMenuOut");
+        // While the outfits are open, the back button also dresses the menu character anew.
+        screen.With<ZalvavelUIOnEnableButtonMessageAdder>(a =>
+        {
+            a.button = back.gameObject; a.target = character.gameObject; a.functionName = "RefreshDress"; a.trigger = UIButtonMessage.Trigger.OnClick;
+        });
         screen.SetActiveRecursively(false);
-        OpenButton(mainMenu, "OutfitsButton", screen, "MainMenuOut");
+        OpenButton(page, "OutfitsButton", screen, new Vector3(0, -120, 0));
     }
 
-    /// <summary>The dressed character that stands in the menu.</summary>
-    static OutfitDresser MenuCharacter()
+    /// <summary>The dressed character that stands in the menu, away from the interface, seen by the
+    /// main camera through the interface's viewport; a tap on its head, hand or feet makes it react.</summary>
+    static OutfitDresser MenuCharacter(GameObject root)
     {
         GameObject character = Make.Obj("MainMenuDinkDresser");
-        Make.Clips(character, 1f, "menu_idle", "menu_head", "menu_hand", "menu_feet");
+        character.transform.position = new Vector3(0, 0, 500);
+        Animation anim = Make.Clips(character, 1f, "menu_idle", "menu_head", "menu_hand", "menu_feet");
+        anim["menu_idle"].wrapMode = WrapMode.Loop;
+        foreach (string reaction in new[] { "menu_head", "menu_hand", "menu_feet" }) Ends(anim, reaction, "BackToIdle");
+        Collider Part(string name, Vector3 at)
+        {
+            GameObject part = Make.Obj(name, character);
+            part.transform.localPosition = at;
+            return part.With<BoxCollider>(c => c.size = new Vector3(0.6f, 0.6f, 0.6f));
+        }
+        character.With<DinkMenuController>(c =>
+        {
+            c.headCollider = Part("TapHead", new Vector3(0, 1.6f, 0));
+            c.handCollider = Part("TapHand", new Vector3(0.6f, 1f, 0));
+            c.feetCollider = Part("TapFeet", new Vector3(0, 0.2f, 0));
+            c.mainMenu = menu;
+        });
+        character.With<DinkMenuSounds>(s =>
+        {
+            s.audioSource = character.With<AudioSource>();
+            s.headSounds = Make.Sounds("giggle"); s.handSounds = Make.Sounds("wave"); s.feetSounds = Make.Sounds("stomp");
+        });
+        GameObject eye = Make.Obj("CharacterCamera");
+        eye.tag = "MainCamera";
+        eye.transform.position = new Vector3(0, 1, 495);
+        eye.With<Camera>(c => c.fieldOfView = 40f);
+        eye.With<UIViewport>(v =>
+        {
+            v.sourceCamera = root.GetComponentInChildren<Camera>();
+            v.topLeft = Make.Obj("CharacterTopLeft", root).transform;
+            v.topLeft.localPosition = new Vector3(-460, 220, 0);
+            v.bottomRight = Make.Obj("CharacterBottomRight", root).transform;
+            v.bottomRight.localPosition = new Vector3(-160, -220, 0);
+        });
         return Body(character, false);
     }
 }
 
 public static partial class Scenes
 {
-    static void Achievements(GameObject root, GameObject mainMenu)
+    static void Achievements(GameObject root, GameObject page)
     {
         GameObject screen = Panel(root, "AchievementsScreen");
         GameObject row = Make.Prefab(() =>
@@ -174,12 +213,11 @@ public static partial class Scenes
             a.panel = list;
             a.grid = Make.Obj("Grid", list.gameObject).With<UIGrid>(g => { g.arrangement = UIGrid.Arrangement.Vertical; g.cellHeight = 60f; g.sorted = true; });
         });
-        BackButton(screen, mainMenu, "MainMenuOut");
         screen.SetActiveRecursively(false);
-        OpenButton(mainMenu, "AchievementsButton", screen, "MainMenuOut");
+        OpenButton(page, "AchievementsButton", screen, new Vector3(0, 60, 0));
     }
 
-    static void Leaderboards(GameObject root, GameObject mainMenu)
+    static void Leaderboards(GameObject root, GameObject page)
     {
         GameObject screen = Panel(root, "LeaderboardsScreen");
         ZalvavelUILeaderboardElement Row(string name) => Make.Prefab(() =>
@@ -214,9 +252,8 @@ public static partial class Scenes
                 c.isChecked = scope == "AllTime";
                 c.eventReceiver = screen; c.functionName = "On" + scope + "Activate"; c.radioButtonRoot = scopes.transform;
             });
-        BackButton(screen, mainMenu, "MainMenuOut");
         screen.SetActiveRecursively(false);
-        OpenButton(mainMenu, "LeaderboardsButton", screen, "MainMenuOut");
+        OpenButton(page, "LeaderboardsButton", screen, new Vector3(0, 60, 0));
     }
 
     static UISlider VolumeSlider(GameObject screen, string name)
@@ -231,7 +268,7 @@ public static partial class Scenes
         return slider;
     }
 
-    static void Options(GameObject root, GameObject mainMenu)
+    static void Options(GameObject root, GameObject page)
     {
         GameObject screen = Panel(root, "OptionsScreen");
         GameObject sides = Make.Obj("InterfaceSide", screen);
@@ -256,8 +293,7 @@ public static partial class Scenes
             o.facebookButton = Toggle(facebook, "facebook");
             o.debugLabelForAchievements = Make.Label(screen, "DebugLabel");
         });
-        BackButton(screen, mainMenu, "MainMenuOut");
         screen.SetActiveRecursively(false);
-        OpenButton(mainMenu, "OptionsButton", screen, "MainMenuOut");
+        OpenButton(page, "OptionsButton", screen, new Vector3(0, -60, 0));
     }
 }

@@ -184,6 +184,7 @@ public static partial class Scenes
         DinkPlayerController controller = dink.GetComponent<DinkPlayerController>();
         CameraFollowOnTracks follow = cameraGo.With<CameraFollowOnTracks>(c => { c.dink = controller; c.tracksCoordinates = Lanes; });
         Make.Obj("ShadowDecal").With<ShadowDecal>(s => s.goToFollow = dink);
+        Make.Obj("GameTweaker").With<GameTweaker>(t => { t.controller = controller; t.worldDirector = world; });
         Make.Obj("GameMain").With<GameMain>();
 
         GameObject root = UIRoot();
@@ -382,6 +383,11 @@ public static partial class Scenes
                 t.eventReceiver = countdown; t.callWhenFinished = "OnEndPingPong"; t.enabled = false;
             });
         });
+
+        Make.Obj("Fps", root).With<HUDFPS>(f => f.label = Make.Label(f.gameObject, "FpsLabel"));
+        GameObject shortcut = Make.Obj("MakersShortcut", root);
+        shortcut.With<TestChangeScene>();
+        Make.Button(shortcut, "ChangeSceneButton", shortcut, "ChangeScene", "Menu").transform.localPosition = new Vector3(430, 220, 0);
 
         distancePanel = Make.Clips(Make.Obj("DistancePanel", root), 1f, "DistancePanelIn");
         distanceLabel = Make.Label(distancePanel.gameObject, "DistanceLabel");

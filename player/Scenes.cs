@@ -30,6 +30,11 @@ public static partial class Scenes
         first.solmevikLogo = Make.Sprite(root, "Logo", "logo");
         first.dinkyLoadingSprite = Make.Sprite(root, "LoadingSprite", "loading");
         first.loadingIco = LoadingIcon(root);
+        // The makers' tools of the loading screen: Space skips the logo, a stuck load gives way
+        // after ten seconds, and the language file's words are counted into the log.
+        Make.Obj("PressSpace").With<PressSpaceToChangeScene>(p => p.levelToLoad = MainMenu);
+        Make.Obj("LoadFallback").With<WaitSecondsAndLoadScene>(w => { w.levelName = MainMenu; w.timeToWait = 10f; });
+        Make.Obj("WordCounter").With<XMLWordCounter>(w => w.languageFile = Resources.Load(Localization.languageFile) as TextAsset);
     }
 
     static GameObject LoadingIcon(GameObject parent)
@@ -48,6 +53,7 @@ public static partial class Scenes
         root.With<UIRoot>();
         root.With<ZalvavelUIRootRatioResizer>(r => r.referenceRatio = new Vector2(960, 640));
         GameObject cam = Make.Obj("Camera", root);
+        cam.transform.localPosition = new Vector3(0, 0, -100);
         cam.With<Camera>(c => { c.orthographic = true; c.orthographicSize = 320; });
         cam.With<UICamera>();
         return root;
@@ -71,18 +77,6 @@ public static partial class Scenes
         Make.Obj("MainMenuLoader").With<MainMenuLoader>();
         Make.Obj("DebugResetButton").With<DebugResetButton>();
 
-        GameObject viewport = Make.Obj("MenuViewport", root);
-        viewport.With<Camera>(c => c.orthographic = true);
-        viewport.With<UIViewport>(v =>
-        {
-            v.sourceCamera = root.GetComponentInChildren<Camera>();
-            v.topLeft = Make.Obj("TopLeftMarker", viewport).transform;
-            v.topLeft.localPosition = new Vector3(-240, 160, 0);
-            v.bottomRight = Make.Obj("BottomRightMarker", viewport).transform;
-            v.bottomRight.localPosition = new Vector3(240, -160, 0);
-            v.fullSize = 1f;
-        });
-
         GameObject topLeft = Make.Obj("TopLeftMenu", root);
         Make.Clips(topLeft, 0.5f, "TopLeftPanelIn");
         topLeft.With<TopMenuManager>(t => t.gemLabel = Make.Label(topLeft, "GemLabel"));
@@ -90,6 +84,7 @@ public static partial class Scenes
         corner.transform.localScale = new Vector3(64, 64, 1);
         UITiledSprite topBar = Make.Obj("TopBar", topLeft).With<UITiledSprite>();
         topLeft.With<ZalvavelUITopBarResizer>(r => { r.resizer = resizer; r.leftCornerSprite = corner; r.tiledSprite = topBar; });
+        SharedBack(topLeft);
 
         GameObject topRight = Make.Obj("TopRightMenu", root);
         Make.Clips(topRight, 0.5f, "TopRightPanelIn");
@@ -103,19 +98,20 @@ public static partial class Scenes
             r.barForeground = Make.Obj("BarForeground", bottom).With<UITiledSprite>();
         });
 
-        GameObject mainMenu = Make.Obj("MainMenu", root);
+        GameObject mainMenu = menu = Make.Obj("MainMenu", root);
         Make.Clips(mainMenu, 0.5f, "MainMenuOut");
         UILabel version = Make.Label(mainMenu, "VersionLabel");
-        MainMenuUIManager mainUI = mainMenu.With<MainMenuUIManager>(m => { m.atlasManager = atlases; m.levelName = Game; });
-        Make.Button(mainMenu, "PlayButton", mainMenu, "OnPlayButtonClick", "Play");
-
-        Stats(root, mainMenu);
-        Shop(root, mainMenu);
-        Outfits(root, mainMenu);
-        Achievements(root, mainMenu);
-        Leaderboards(root, mainMenu);
-        Options(root, mainMenu);
-        MenuCharacter();
+        version.transform.localPosition = new Vector3(400, -300, 0);
+        mainMenu.With<MainMenuUIManager>(m => { m.atlasManager = atlases; m.levelName = Game; });
+        OutfitDresser character = MenuCharacter(root);
+        GameObject[] pages = MenuPages(mainMenu);
+        Make.Button(pages[0], "PlayButton", mainMenu, "OnPlayButtonClick", "Play").transform.localPosition = new Vector3(0, 60, 0);
+        Shop(root, pages[0]);
+        Outfits(root, pages[0], character);
+        Achievements(root, pages[1]);
+        Stats(root, pages[1]);
+        Leaderboards(root, pages[2]);
+        Options(root, pages[2]);
 
         GameObject preGame = Make.Obj("PreGameMenu", root);
         Make.Clips(preGame, 0.5f, "PreGameIn");
@@ -141,19 +137,97 @@ public static partial class Scenes
         });
     }
 
-    static void Stats(GameObject root, GameObject mainMenu)
+    /// <summary>The main menu's three pages on a page slider, with their marker and the hint of
+    /// which ways they still go; a drag over a page moves them.</summary>
+    static GameObject[] MenuPages(GameObject mainMenu)
+    {
+        GameObject slider = Make.Obj("Pages", mainMenu);
+        slider.With<UIPanel>(p => { p.clipping = UIDrawCall.Clipping.SoftClip; p.clipRange = new Vector4(0, 0, 800, 300); });
+        GameObject[] pages = System.Array.ConvertAll(new[] { "PlayPage", "ProgressPage", "SocialPage" }, name =>
+        {
+            GameObject page = Make.Obj(name, slider);
+            page.With<BoxCollider>(c => { c.center = new Vector3(0, 0, 1); c.size = new Vector3(800, 300, 1); });
+            page.With<ZalvavelUISlidingPageContent>();
+            Make.Sprite(page, "Frame", "page_frame");
+            return page;
+        });
+        GameObject marker = Make.Obj("PageMarker", mainMenu);
+        marker.transform.localPosition = new Vector3(0, -180, 0);
+        Make.Label(marker, "PageName");
+        ZalvavelUIPageMarker pageMarker = marker.With<ZalvavelUIPageMarker>(m =>
+        {
+            m.backgroundMarker = Make.Prefab(() => Make.Sprite(null, "PageDot", "page_dot").gameObject).GetComponent<UISprite>();
+            m.highlightMarker = Make.Prefab(() => Make.Sprite(null, "PageDotLit", "page_dot_lit").gameObject).GetComponent<UISprite>();
+            m.changePageAudio = Make.Sound("page");
+        });
+        ZalvavelUIPageSlider pageSlider = slider.With<ZalvavelUIPageSlider>(p =>
+        {
+            p.cellWidth = 800f; p.pageMarker = pageMarker;
+            p.pageNames = new[] { "Play", "Progress", "Social" };
+            p.listeningPageChangeEvent = new GameObject[0];
+        });
+        Make.Sprite(mainMenu, "PageHint").gameObject.With<ZalvavelUIPageSliderBackgroundChanger>(h =>
+        {
+            h.pageSlider = pageSlider; h.right = "hint_right"; h.left = "hint_left"; h.both = "hint_both";
+        });
+        Badges(pages[1], pageSlider);
+        return pages;
+    }
+
+    /// <summary>A strip of badges on a page, dragged on its own and springing back inside its window.</summary>
+    static void Badges(GameObject page, ZalvavelUIPageSlider pageSlider)
+    {
+        GameObject strip = Make.Obj("Badges", page);
+        strip.transform.localPosition = new Vector3(0, -110, 0);
+        for (int i = 0; i < 8; i++)
+        {
+            UISprite badge = Make.Sprite(strip, "Badge" + (i + 1), "badge_" + (i + 1));
+            badge.transform.localPosition = new Vector3(i * 80 - 120, 0, 0);
+            badge.transform.localScale = new Vector3(60, 60, 1);
+            badge.gameObject.With<BoxCollider>(c => c.size = Vector3.one);
+            badge.gameObject.With<ZalvavelUIDragGameObjectContent>();
+        }
+        strip.With<ZalvavelUIDraggableGameObject>(d =>
+        {
+            d.clipRange = new Vector4(0, 0, 300, 80); d.scale = new Vector3(1, 0, 0);
+            d.parentSlider = pageSlider; d.disableDragIfFits = true;
+        });
+        strip.With<SpringDraggableGameObject>(s => s.enabled = false);
+    }
+
+    static void Stats(GameObject root, GameObject page)
     {
         GameObject screen = Panel(root, "StatsScreen");
+        GameObject rows = Make.Obj("Rows", screen);
+        rows.With<UIPanel>(p => { p.clipping = UIDrawCall.Clipping.SoftClip; p.clipRange = new Vector4(0, 0, 600, 300); });
+        UIDraggablePanel draggable = rows.With<UIDraggablePanel>();
+        int count = 0;
         screen.With<StatsUIManager>(s =>
         {
-            UILabel Row(string name) { Make.Label(screen, name + "Label", name); return Make.Label(screen, name + "Value"); }
+            UILabel Row(string name)
+            {
+                Vector3 at = new Vector3(150 * count++ - 225, 0, 0);
+                Make.Label(rows, name + "Label", name).transform.localPosition = at;
+                UILabel value = Make.Label(rows, name + "Value");
+                value.transform.localPosition = at + new Vector3(0, -30, 0);
+                return value;
+            }
             s.burnsModeValue = Row("Burns"); s.distanceTraveledValue = Row("Distance"); s.gemsCollectedValue = Row("Gems");
             s.jumpsModeValue = Row("Jumps"); s.obstacleAvoidedValue = Row("Evasions"); s.powerUpsCollectedValue = Row("PowerUps");
             s.slidesModeValue = Row("Slides"); s.favouritePowerUpValue = Row("FavouritePowerUp"); s.favouriteUpgradeValue = Row("FavouriteUpgrade");
         });
-        BackButton(screen, mainMenu, "MainMenuOut");
+        foreach (string side in new[] { "Left", "Right" })
+        {
+            GameObject button = Make.Widget(screen, "Scroll" + side + "Button", side == "Left" ? "<" : ">");
+            button.transform.localPosition = new Vector3(side == "Left" ? -350 : 350, 0, 0);
+            button.With<ZalvavelUIPanelScrollButton>(b => { b.panel = draggable; b.direction = new Vector3(side == "Left" ? 2000 : -2000, 0, 0); });
+        }
+        Make.Sprite(screen, "ScrollHint").gameObject.With<ZalvavelUIDragPanelBackgroundChanger>(h =>
+        {
+            h.panel = draggable; h.right = "hint_right"; h.left = "hint_left"; h.both = "hint_both";
+        });
         screen.SetActiveRecursively(false);
-        OpenButton(mainMenu, "StatsButton", screen, "MainMenuOut");
+        OpenButton(page, "StatsButton", screen, new Vector3(0, -60, 0));
     }
 
     /// <summary>The managers that keep themselves across scene loads.</summary>

@@ -1,5 +1,6 @@
 // Screens and windows as the menus and the run share them: panels that animate in and out,
 // buttons that open and close them, and the yes/no window.
+using System.Runtime.CompilerServices;
 using AnimationOrTween;
 using UnityEngine;
 
@@ -27,16 +28,58 @@ public static partial class Scenes
         });
     }
 
-    /// <summary>A button on from that swaps it for to: from plays out, to plays in.</summary>
-    static GameObject OpenButton(GameObject from, string name, GameObject to, string fromClip)
+    static GameObject menu;
+    static ZalvavelUIOnEnableAnimationAdder back;
+
+    /// <summary>One step of a button's animations, as the inspector lists them.</summary>
+    static ButtonAnimatorSelectorStruct Step(GameObject target, string clip, Direction direction, EnableCondition enable, DisableCondition disable)
     {
-        GameObject button = Make.Widget(from, name, name.Replace("Button", ""));
+        ButtonAnimatorSelectorStruct step = (ButtonAnimatorSelectorStruct)RuntimeHelpers.GetUninitializedObject(typeof(ButtonAnimatorSelectorStruct));
+        step.target = target.GetComponent<Animation>(); step.clipName = clip; step.trigger = Trigger.OnClick;
+        step.playDirection = direction; step.ifDisabledOnPlay = enable; step.disableWhenFinished = disable;
+        return step;
+    }
+
+    static void Plays(GameObject button, ButtonAnimatorSelectorStruct step)
+    {
         button.With<UIButtonPlayAnimation>(p =>
         {
-            p.target = from.GetComponent<Animation>(); p.clipName = fromClip; p.playDirection = Direction.Forward;
-            p.disableWhenFinished = DisableCondition.DisableAfterForward;
+            p.target = step.target; p.clipName = step.clipName; p.trigger = step.trigger; p.playDirection = step.playDirection;
+            p.ifDisabledOnPlay = step.ifDisabledOnPlay; p.disableWhenFinished = step.disableWhenFinished;
         });
-        Plays(button, to, Direction.Forward);
+    }
+
+    /// <summary>The top bar's back button, which every screen's opening button sets up to return.</summary>
+    static void SharedBack(GameObject topLeft)
+    {
+        GameObject button = Make.Widget(topLeft, "BackButton", "Back");
+        button.transform.localPosition = new Vector3(-400, 260, 0);
+        Make.Clips(button, 0.3f, "BackButtonIn");
+        back = button.With<ZalvavelUIOnEnableAnimationAdder>(a => { a.target = button; a.animationsToBroadcast = new ButtonAnimatorSelectorStruct[0]; });
+        button.With<ZalvavelUIClearButtonPlayAnimationOnDisable>();
+        button.SetActiveRecursively(false);
+    }
+
+    /// <summary>A button on a menu page that swaps the menu for screen and tells the back button how
+    /// to swap them back.</summary>
+    static GameObject OpenButton(GameObject page, string name, GameObject screen, Vector3 position)
+    {
+        GameObject button = Make.Widget(page, name, name.Replace("Button", ""));
+        button.transform.localPosition = position;
+        string clip = screen.name + "In";
+        Plays(button, Step(menu, "MainMenuOut", Direction.Forward, EnableCondition.DoNothing, DisableCondition.DisableAfterForward));
+        Plays(button, Step(screen, clip, Direction.Forward, EnableCondition.EnableThenPlay, DisableCondition.DoNotDisable));
+        Plays(button, Step(back.gameObject, "BackButtonIn", Direction.Forward, EnableCondition.EnableThenPlay, DisableCondition.DoNotDisable));
+        button.With<ZalvavelUIAnimationBroadcaster>(b =>
+        {
+            b.animationAdder = back;
+            b.animationToBroadcast = new[]
+            {
+                Step(screen, clip, Direction.Reverse, EnableCondition.DoNothing, DisableCondition.DisableAfterReverse),
+                Step(menu, "MainMenuOut", Direction.Reverse, EnableCondition.EnableThenPlay, DisableCondition.DoNotDisable),
+                Step(back.gameObject, "BackButtonIn", Direction.Reverse, EnableCondition.DoNothing, DisableCondition.DisableAfterReverse),
+            };
+        });
         return button;
     }
 

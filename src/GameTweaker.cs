@@ -108,9 +108,7 @@ public class GameTweaker : MonoBehaviour
 			
 			//worldDirector
 			worldDirector.minEnvironmentMeters = environmentSetLenghtMin;
-			// Both environment-length sliders write to minEnvironmentMeters, so the max slider
-			// value overwrites the min one.
-			worldDirector.minEnvironmentMeters = environmentSetLenghtMax;
+			worldDirector.maxEnvironmentMeters = environmentSetLenghtMax;
 			
 			worldDirector.obstaclesPerSegment = obstaclePerSegment;
 			worldDirector.ObstaclePerSegmentChanged();

@@ -22,7 +22,7 @@ public class RunEndTests : Runs
         Assert.Equal("Give up?", Label("GiveUpWindow/Title"));
         Do("tap OkButton", "wait 1");
         Assert.Equal(Scenes.MainMenu, Engine.loadedLevelName);
-        Assert.NotNull(Host.Find("MainMenu/PlayButton"));
+        Assert.NotNull(Host.Find("PlayPage/PlayButton"));
         Assert.Empty(Engine.errors);
     }
 
@@ -65,14 +65,14 @@ public class RunEndTests : Runs
         Restart();
         Play(4f);
         Do("tap StatsButton", "wait 1");
-        Assert.Equal("1", Label("StatsScreen/JumpsValue"));
-        Assert.Equal(meters.ToString("N0", Localization.instance.cultureInfo) + " meters", Label("StatsScreen/DistanceValue"));
-        Assert.Equal("None", Label("StatsScreen/FavouritePowerUpValue"));
+        Assert.Equal("1", Label("StatsScreen/Rows/JumpsValue"));
+        Assert.Equal(meters.ToString("N0", Localization.instance.cultureInfo) + " meters", Label("StatsScreen/Rows/DistanceValue"));
+        Assert.Equal("None", Label("StatsScreen/Rows/FavouritePowerUpValue"));
 
         GameData gd = GameData.instance;
         gd.GetShopItem(ShopItemDescriptor.ShopCategories.POWER_UPS, 4).useCount = 3;
         gd.GetShopItem(ShopItemDescriptor.ShopCategories.POWER_UPS, 2).useCount = 3;
         Do("tap BackButton", "wait 1", "tap StatsButton", "wait 1");
-        Assert.Equal(gd.GetShopItem(ShopItemDescriptor.ShopCategories.POWER_UPS, 2).name, Label("StatsScreen/FavouritePowerUpValue"));
+        Assert.Equal(gd.GetShopItem(ShopItemDescriptor.ShopCategories.POWER_UPS, 2).name, Label("StatsScreen/Rows/FavouritePowerUpValue"));
     }
 }

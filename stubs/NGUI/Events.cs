@@ -28,38 +28,55 @@ public class UICamera : MonoBehaviour
         }
     }
 
-    static void Begin(GameObject go)
+    static void Begin(GameObject go, Vector3 point)
     {
         currentCamera = mainCamera;
-        Vector3 screen = currentCamera != null ? currentCamera.WorldToScreenPoint(go.transform.position) : Vector3.zero;
+        Vector3 screen = currentCamera != null ? currentCamera.WorldToScreenPoint(point) : Vector3.zero;
         currentTouch = new MouseOrTouch { pos = screen, current = go, pressed = go };
-        lastHit = new RaycastHit { point = go.transform.position };
+        lastHit = new RaycastHit { point = point };
     }
 
     /// <summary>A tap on go, as a finger down and up on it: OnPress(true), OnPress(false), OnClick.</summary>
     public static void Tap(GameObject go)
     {
-        Begin(go);
+        Begin(go, go.transform.position);
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
         if (currentTouch.clickNotification != ClickNotification.None)
             go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
     }
 
-    /// <summary>A drag over go by delta screen pixels in steps: OnPress(true), OnDrag each step, OnPress(false).</summary>
-    public static void Drag(GameObject go, Vector2 delta, int steps)
+    /// <summary>The interface object under a screen point, as the camera's ray meets the colliders of its layer.</summary>
+    public static GameObject Hovered(Vector2 screen)
     {
-        Begin(go);
+        Camera cam = mainCamera;
+        RaycastHit hit;
+        if (cam == null || !Physics.Raycast(cam.ScreenPointToRay(screen), out hit, Mathf.Infinity, 1 << cam.gameObject.layer)) return null;
+        lastHit = hit;
+        return hit.collider.gameObject;
+    }
+
+    /// <summary>A finger pressed on go at the screen point: OnPress(true).</summary>
+    public static void Press(GameObject go, Vector2 screen)
+    {
+        Begin(go, lastHit.point);
+        currentTouch.pos = screen;
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-        for (int i = 0; i < steps; i++)
-        {
-            Vector2 step = delta / steps;
-            currentTouch.pos += step;
-            currentTouch.delta = step;
-            currentTouch.totalDelta += step;
-            go.SendMessage("OnDrag", step, SendMessageOptions.DontRequireReceiver);
-        }
-        go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+    }
+
+    /// <summary>The pressed finger moves by delta screen pixels: OnDrag.</summary>
+    public static void Move(Vector2 delta)
+    {
+        currentTouch.pos += delta;
+        currentTouch.delta = delta;
+        currentTouch.totalDelta += delta;
+        currentTouch.pressed.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+    }
+
+    /// <summary>The finger lifts: OnPress(false).</summary>
+    public static void Release()
+    {
+        currentTouch.pressed.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
     }
 }
 

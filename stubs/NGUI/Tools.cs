@@ -273,9 +273,10 @@ public class UIDraggablePanel : IgnoreTimeScale
         float delta = UpdateRealTimeDelta();
         if (!mShouldMove) { currentMomentum = Vector3.zero; return; }
         Vector3 offset = NGUIMath.SpringDampen(ref currentMomentum, 9f, delta);
+        Vector4 clip = panel.clipRange;
         Bounds b = bounds;
-        Vector3 constraint = panel.CalculateConstrainOffset(b.min - offset, b.max - offset);
-        offset += constraint;
+        offset += (Vector3)NGUIMath.ConstrainRect(b.min, b.max, new Vector2(clip.x - offset.x - clip.z / 2, clip.y - offset.y - clip.w / 2),
+            new Vector2(clip.x - offset.x + clip.z / 2, clip.y - offset.y + clip.w / 2));
         transform.localPosition += offset;
         panel.clipRange.x -= offset.x;
         panel.clipRange.y -= offset.y;

@@ -135,7 +135,8 @@ namespace UnityEngine
         public float normalizedTime { get { return length > 0 ? time / length : 1f; } set { time = value * length; } }
     }
 
-    /// <summary>Named clips with a length; a playing clip ends after its length unless it loops.</summary>
+    /// <summary>Named clips with a length; a playing clip ends after its length unless it loops. A
+    /// queued clip starts when the others end, a looping one at the end of its cycle.</summary>
     public class Animation : Behaviour, IEnumerable
     {
         readonly List<AnimationState> states = new List<AnimationState>();
@@ -186,6 +187,7 @@ namespace UnityEngine
 
         internal void Tick(float dt)
         {
+            bool cycleEnded = false;
             foreach (AnimationState s in states.Where(x => x.enabled).ToArray())
             {
                 float before = s.time;
@@ -194,6 +196,11 @@ namespace UnityEngine
                     if (s.speed >= 0 ? (e.time > before && e.time <= s.time) : (e.time < before && e.time >= s.time))
                         gameObject.SendMessage(e.functionName, SendMessageOptions.DontRequireReceiver);
                 WrapMode w = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode;
+                if ((w == WrapMode.Loop || w == WrapMode.PingPong) && s.length > 0 && s.time >= s.length)
+                {
+                    s.time %= s.length;
+                    cycleEnded = true;
+                }
                 if (w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever) continue;
                 if ((s.speed >= 0 && s.time >= s.length) || (s.speed < 0 && s.time <= 0))
                 {
@@ -201,7 +208,7 @@ namespace UnityEngine
                     s.time = s.speed >= 0 ? s.length : 0f;
                 }
             }
-            if (!isPlaying && queued.Count > 0) Play(queued.Dequeue());
+            if ((!isPlaying || cycleEnded) && queued.Count > 0) Play(queued.Dequeue());
         }
 
         internal override bool Call(string method, object arg = null)

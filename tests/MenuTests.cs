@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests : Fresh
+{
+    [Fact]
+    public void TheMainMenuPagesByDragOpensScreensAndItsCharacterReactsToTaps()
+    {
+        Play(4f);
+        GameData.instance.gems = 12345;
+        Do("wait 0.1");
+        Assert.Equal("12,345", Label("TopLeftMenu/GemLabel"));
+
+        Do("drag left", "wait 1");
+        Assert.Equal("Progress", Label("PageMarker/PageName"));
+        Assert.Equal("page_dot_lit", Host.Find("PageMarker/PageDotLit(Clone)[2]").GetComponent<UISprite>().spriteName);
+        Assert.False(Host.Find("PageMarker/PageDotLit(Clone)[1]").GetComponent<UISprite>().enabled);
+        float strip = Host.Find("Badges").transform.localPosition.x;
+        Do("drag left Badge5", "wait 1");
+        Assert.True(Host.Find("Badges").transform.localPosition.x < strip - 100);
+        Assert.Equal("Progress", Label("PageMarker/PageName"));
+
+        Do("tap StatsButton", "wait 1", "tap ScrollRightButton", "wait 1");
+        Assert.True(Host.Find("StatsScreen/Rows").GetComponent<UIDraggablePanel>().xScrollValue > 0f);
+        Do("tap BackButton", "wait 1");
+        Assert.Null(Host.Find("StatsScreen"));
+        Assert.NotNull(Host.Find("MainMenu"));
+
+        var sounds = new System.Collections.Generic.List<string>();
+        Action<AudioSource, AudioClip, float> heard = (source, clip, volume) => sounds.Add(clip.name);
+        AudioSource.played += heard;
+        Do("drag right", "wait 1", "tap TapHand", "tap TapHead", "wait 1");
+        AudioSource.played -= heard;
+        Assert.Equal("Play", Label("PageMarker/PageName"));
+        Assert.True(GameObject.Find("MainMenuDinkDresser").animation.IsPlaying("menu_hand"));
+        Assert.Contains("wave", sounds);
+        Assert.DoesNotContain("giggle", sounds);
+        Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void TheMakersToolsResetAddGemsTweakTheRunShowTheFrameRateAndCountWords()
+    {
+        StringWriter log = new StringWriter();
+        TextWriter error = Console.Error;
+        Console.SetError(log);
+        try
+        {
+            Play(0.5f);
+            Do("key Space", "wait 0.5");
+        }
+        finally { Console.SetError(error); }
+        Assert.Contains("count = ", log.ToString());
+        Assert.Equal(Scenes.MainMenu, Engine.loadedLevelName);
+
+        Do("gui 1K GEMS", "wait 0.1");
+        Assert.Equal("1,000", Label("TopLeftMenu/GemLabel"));
+        AchievementsManager.instance.SetAsDone(AchievementsManager.Hopper);
+        Do("gui RESET", "wait 0.1");
+        Assert.Equal("0", Label("TopLeftMenu/GemLabel"));
+        Assert.False(AchievementsManager.instance.IsDone(AchievementsManager.Hopper));
+
+        Do("tap PlayButton", "wait 1", "gui Tweaks", "wait 0.5");
+        Assert.Equal("30.00 FPS", Label("FpsLabel"));
+        Assert.True(GameDirector.instance.godMode);
+        Assert.Equal(25f, GameObject.Find("Dink").GetComponent<DinkPlayerController>().startSpeed);
+        Assert.Equal(500f, WorldDirector.instance.maxEnvironmentMeters);
+        Do("tap ChangeSceneButton", "wait 0.5");
+        Assert.Equal(Scenes.MainMenu, Engine.loadedLevelName);
+        Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void AStuckLoadingScreenGivesWayAfterTenSeconds()
+    {
+        Play(0.5f);
+        UnityEngine.Object.Destroy(GameObject.Find("FirstLoad"));
+        Do("wait 9");
+        Assert.Equal(Scenes.FirstLoad, Engine.loadedLevelName);
+        Do("wait 1.5");
+        Assert.Equal(Scenes.MainMenu, Engine.loadedLevelName);
+    }
+
+    [Fact]
+    public void ScreensTakeTheirTextsFromTheLanguageFileAndNumbersInItsCulture()
+    {
+        Play(4f);
+        GameData.instance.points = 1234567;
+        Do("tap LeaderboardsButton", "wait 1");
+        Assert.Equal("1,234,567", Label("LeaderboardsScreen/PreviousScoreValue"));
+        Do("tap BackButton", "wait 1", "tap PlayButton", "wait 1");
+        GameData.instance.metersRun = 2001;
+        GameData.instance.metersRun = 2002;
+        Assert.Equal("2000 meters", Label("DistancePanel/DistanceLabel"));
+        Assert.Equal("Run! Collect gems and dodge the obstacles.", Localization.instance.Get("tutorial_01"));
+    }
+}
