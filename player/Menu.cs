@@ -170,6 +170,10 @@ public static partial class Scenes
             s.audioSource = character.With<AudioSource>();
             s.headSounds = Make.Sounds("giggle"); s.handSounds = Make.Sounds("wave"); s.feetSounds = Make.Sounds("stomp");
         });
+        GameObject bird = Make.Obj("Bird");
+        bird.transform.position = new Vector3(3, 4, 510);
+        Make.Clips(bird, 2f, "fly", "glide").wrapMode = WrapMode.Loop;
+        bird.With<AnimationOffsetStart>(a => a.animationNames = new[] { "fly", "glide" });
         GameObject eye = Make.Obj("CharacterCamera");
         eye.tag = "MainCamera";
         eye.transform.position = new Vector3(0, 1, 495);

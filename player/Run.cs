@@ -185,6 +185,10 @@ public static partial class Scenes
         CameraFollowOnTracks follow = cameraGo.With<CameraFollowOnTracks>(c => { c.dink = controller; c.tracksCoordinates = Lanes; });
         Make.Obj("ShadowDecal").With<ShadowDecal>(s => s.goToFollow = dink);
         Make.Obj("GameTweaker").With<GameTweaker>(t => { t.controller = controller; t.worldDirector = world; });
+        GameObject gate = Make.Obj("StartGate");
+        gate.transform.position = new Vector3(0, 0, 5);
+        gate.With<MeshRenderer>();
+        gate.With<DestroyWhenBehindCamera>();
         Make.Obj("GameMain").With<GameMain>();
 
         GameObject root = UIRoot();
@@ -270,7 +274,7 @@ public static partial class Scenes
         dink.With<DinkHudEffects>(h =>
         {
             h.gameCamera = gameCamera;
-            h.hudParticleSystem = Make.Obj("HudParticles", dink).With<ParticleSystem>();
+            h.hudParticleSystem = Make.Prefab(() => Make.Obj("HudParticles")).With<ParticleSystem>();
             h.gemValueLabelPrefab = Make.Prefab(() => Make.Obj("GemValue")).With<UILabel>();
             h.gemValueLabelPrefab.gameObject.With<ZalvavelUIInGameValueLabel>();
         });

@@ -17,6 +17,7 @@ public class DinkHudEffects : MonoBehaviour
 	private ZalvavelUIRootRatioResizer _resizer;
 	
 	private GameObject[] _powerUpButtons;
+	private Transform _gemsCounter;
 
 	// Use this for initialization
 	void Start () 
@@ -29,6 +30,7 @@ public class DinkHudEffects : MonoBehaviour
 			_powerUpButtons = finder.powerupButtons;
 			_resizer = GameObject.Find("UIRoot").GetComponent<ZalvavelUIRootRatioResizer>();
 			finder.hudManager.hudEffects = this;
+			_gemsCounter = finder.hudManager.gemsLabel.transform;
 			
 			// At start the buttons are shown only when a power-up is equipped.
 			for (int i = 0, iMax = _powerUpButtons.Length; i < iMax; i ++)
@@ -69,6 +71,8 @@ public class DinkHudEffects : MonoBehaviour
 		go.transform.localScale = gemValueLabelPrefab.transform.localScale;
 		go.transform.localPosition = new Vector3 (screenPos.x,screenPos.y,screenPos.z);
 		
+		// The HUD particle flies from the label to the gem counter.
+		UIParticleEffect.CreateParticleSystem(hudParticleSystem, _particlePanel, go.transform.localPosition, _particlePanel.InverseTransformPoint(_gemsCounter.position), 20f);
 		Destroy(go,1.5f);
 	}
 	

@@ -20,6 +20,8 @@ public class RunTests : Runs
         WaitUntil(() => gd.GetGemsInASingleRun() == 1);
         host.Frames(Host.FrameTime);
         Assert.Equal("1", Label("Top/GemsLabel"));
+        Assert.Equal("+1", Label("BottomLeftPanel/GemValue(Clone)"));
+        Assert.NotNull(Host.Find("BottomLeftPanel/HudParticles(Clone)").GetComponent<UIMotionParticle>());
 
         PassWith(Place(World.lowNarrowObstacles[0], 1, 12f), "swipe up");
         PassWith(Place(World.highNarrowObstacles[0], 1, 12f), "swipe down");
