@@ -54,20 +54,7 @@ public static partial class Scenes
             Grid(panel);
             panel.With<ZalvavelUISlidingPageContent>();
         }
-        GameObject marker = Make.Obj("PageMarker", screen);
-        Make.Label(marker, "PageName");
-        ZalvavelUIPageMarker pageMarker = marker.With<ZalvavelUIPageMarker>(m =>
-        {
-            m.backgroundMarker = Make.Prefab(() => Make.Sprite(null, "PageDot", "page_dot").gameObject).GetComponent<UISprite>();
-            m.highlightMarker = Make.Prefab(() => Make.Sprite(null, "PageDotLit", "page_dot_lit").gameObject).GetComponent<UISprite>();
-            m.changePageAudio = Make.Sound("page");
-        });
-        ZalvavelUIPageSlider slider = pages.With<ZalvavelUIPageSlider>(s =>
-        {
-            s.cellWidth = 600f; s.pageMarker = pageMarker;
-            s.pageNames = new[] { "Power-ups", "Upgrades", "Gem packs" };
-            s.listeningPageChangeEvent = new[] { screen };
-        });
+        ZalvavelUIPageSlider slider = PageSlider(pages, screen, 600f, new[] { "Power-ups", "Upgrades", "Gem packs" }, new[] { screen });
 
         ZalvavelUIYesNoWindow buyWindow = YesNoWindow(root, "ShopBuyWindow"), dialog = YesNoWindow(root, "ShopDialog");
         screen.With<ShopUIManager>(s =>

@@ -137,47 +137,46 @@ public static partial class Scenes
         GameObject ambient = Make.Obj("AmbientSounds");
         ambient.With<AmbientSounds>(a => a.audioSource = ambient.With<AudioSource>(s => { s.clip = Make.Sound("wind"); s.loop = true; }));
 
-        WorldDirector world = null;
+        Environment[] environments = null;
+        GameObject[] gems = null, boxes = null, tutorial = null;
+        GameObject empty = null, piece = null;
         Make.Prefab(() =>
         {
-            Environment[] environments = { Environment("Base", new[] { Group("Plain"), Group("Hills") }, Color.white),
-                                           Environment("Forest", new[] { Group("Woods"), Group("Clearing") }, new Color(0.5f, 0.7f, 0.5f)) };
-            GameObject[] gems = GemNames.Select((n, i) => { GameObject g = Collectable(n, n, Layer("Gems")); g.With<Gem>(x => { x.gemValue = GemValues[i]; x.meshTransform = g.transform.Find("Mesh"); }); return g; }).ToArray();
-            GameObject[] boxes = Enumerable.Range(1, 7).Select(t => { GameObject b = Collectable(((PowerUpType)t).ToString(), "Untagged", Layer("PowerUps")); b.With<PowerUpBox>(x => { x.powerUpType = (PowerUpType)t; x.meshTransform = b.transform.Find("Mesh"); }); return b; }).ToArray();
-            GameObject empty = Make.Obj("EmptyObstacle");
+            environments = new[] { Environment("Base", new[] { Group("Plain"), Group("Hills") }, Color.white),
+                                   Environment("Forest", new[] { Group("Woods"), Group("Clearing") }, new Color(0.5f, 0.7f, 0.5f)) };
+            gems = GemNames.Select((n, i) => { GameObject g = Collectable(n, n, Layer("Gems")); g.With<Gem>(x => { x.gemValue = GemValues[i]; x.meshTransform = g.transform.Find("Mesh"); }); return g; }).ToArray();
+            boxes = Enumerable.Range(1, 7).Select(t => { GameObject b = Collectable(((PowerUpType)t).ToString(), "Untagged", Layer("PowerUps")); b.With<PowerUpBox>(x => { x.powerUpType = (PowerUpType)t; x.meshTransform = b.transform.Find("Mesh"); }); return b; }).ToArray();
+            empty = Make.Obj("EmptyObstacle");
             empty.tag = "Avoided";
             empty.layer = Layer("Obstacles");
             Box(empty, 0f, 1.8f, true);
             empty.With<DespawnWhenBehindCamera>();
-            GameObject[] tutorial = new[] { Segment("Start") }.Concat(Enumerable.Range(1, 5).Select(i => TutorialSegment(i, i == 5))).ToArray();
+            tutorial = new[] { Segment("Start") }.Concat(Enumerable.Range(1, 5).Select(i => TutorialSegment(i, i == 5))).ToArray();
+            return piece = Piece("PlanetPiece");
+        });
 
-            Engine.buildingAssets = false;
-            GameObject poolGo = Make.Obj("GameObjectPool");
-            poolGo.With<GameObjectPool>(p => p.poolElements = environments.SelectMany(e => e.groups).SelectMany(g => g.segments)
-                .Select(s => new PoolElement { prefab = s, allocCount = 3 })
-                .Concat(gems.Select(g => new PoolElement { prefab = g, allocCount = 10 }))
-                .Concat(new[] { new PoolElement { prefab = empty, allocCount = 6 } }).ToArray());
-            world = Make.Obj("WorldDirector").With<WorldDirector>(w =>
-            {
-                w.tutorialSegments = tutorial; w.environments = environments; w.emptyObstacle = empty;
-                w.segments = environments[0].groups[0].segments;
-                w.gameCamera = gameCamera; w.segmentLenght = SegmentLength; w.visibleSegments = 8;
-                w.tracksXCoordinate = Lanes; w.obstaclesPerSegment = 3;
-                w.minGroupMeters = w.maxGroupMeters = 400f; w.minEnvironmentMeters = w.maxEnvironmentMeters = 3000f;
-                w.terrainType_Open_Probability = 40; w.collectableOnOpen_Probability = 80; w.powerUpOnOpen_Probability = 15;
-                w.collectableOnObstacle_Probability = 60; w.powerUpOnObstacle_Probability = 10;
-                w.gems = gems; w.gemsProbability = new[] { 40, 25, 15, 10, 5 };
-                w.powerups = boxes;
-            });
-            GameObject planet = Make.Obj("RoundWorld");
-            planet.transform.position = new Vector3(0, -300, 0);
-            GameObject piece = Make.Prefab(() => Piece("PlanetPiece"));
-            planet.With<RoundWorldGenerator>(r =>
-            {
-                r.worldSegment = piece; r.generationAngle = 10f; r.segmentLenght = 10f;
-                r.capsuleCollider = planet.With<CapsuleCollider>();
-            });
-            return null;
+        Make.Obj("GameObjectPool").With<GameObjectPool>(p => p.poolElements = environments.SelectMany(e => e.groups).SelectMany(g => g.segments)
+            .Select(s => new PoolElement { prefab = s, allocCount = 3 })
+            .Concat(gems.Select(g => new PoolElement { prefab = g, allocCount = 10 }))
+            .Concat(new[] { new PoolElement { prefab = empty, allocCount = 6 } }).ToArray());
+        WorldDirector world = Make.Obj("WorldDirector").With<WorldDirector>(w =>
+        {
+            w.tutorialSegments = tutorial; w.environments = environments; w.emptyObstacle = empty;
+            w.segments = environments[0].groups[0].segments;
+            w.gameCamera = gameCamera; w.segmentLenght = SegmentLength; w.visibleSegments = 8;
+            w.tracksXCoordinate = Lanes; w.obstaclesPerSegment = 3;
+            w.minGroupMeters = w.maxGroupMeters = 400f; w.minEnvironmentMeters = w.maxEnvironmentMeters = 3000f;
+            w.terrainType_Open_Probability = 40; w.collectableOnOpen_Probability = 80; w.powerUpOnOpen_Probability = 15;
+            w.collectableOnObstacle_Probability = 60; w.powerUpOnObstacle_Probability = 10;
+            w.gems = gems; w.gemsProbability = new[] { 40, 25, 15, 10, 5 };
+            w.powerups = boxes;
+        });
+        GameObject planet = Make.Obj("RoundWorld");
+        planet.transform.position = new Vector3(0, -300, 0);
+        planet.With<RoundWorldGenerator>(r =>
+        {
+            r.worldSegment = piece; r.generationAngle = 10f; r.segmentLenght = 10f;
+            r.capsuleCollider = planet.With<CapsuleCollider>();
         });
 
         GameObject dink = Hero(gameCamera);

@@ -151,21 +151,8 @@ public static partial class Scenes
             Make.Sprite(page, "Frame", "page_frame");
             return page;
         });
-        GameObject marker = Make.Obj("PageMarker", mainMenu);
-        marker.transform.localPosition = new Vector3(0, -180, 0);
-        Make.Label(marker, "PageName");
-        ZalvavelUIPageMarker pageMarker = marker.With<ZalvavelUIPageMarker>(m =>
-        {
-            m.backgroundMarker = Make.Prefab(() => Make.Sprite(null, "PageDot", "page_dot").gameObject).GetComponent<UISprite>();
-            m.highlightMarker = Make.Prefab(() => Make.Sprite(null, "PageDotLit", "page_dot_lit").gameObject).GetComponent<UISprite>();
-            m.changePageAudio = Make.Sound("page");
-        });
-        ZalvavelUIPageSlider pageSlider = slider.With<ZalvavelUIPageSlider>(p =>
-        {
-            p.cellWidth = 800f; p.pageMarker = pageMarker;
-            p.pageNames = new[] { "Play", "Progress", "Social" };
-            p.listeningPageChangeEvent = new GameObject[0];
-        });
+        ZalvavelUIPageSlider pageSlider = PageSlider(slider, mainMenu, 800f, new[] { "Play", "Progress", "Social" }, new GameObject[0]);
+        pageSlider.pageMarker.transform.localPosition = new Vector3(0, -180, 0);
         Make.Sprite(mainMenu, "PageHint").gameObject.With<ZalvavelUIPageSliderBackgroundChanger>(h =>
         {
             h.pageSlider = pageSlider; h.right = "hint_right"; h.left = "hint_left"; h.both = "hint_both";

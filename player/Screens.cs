@@ -96,6 +96,24 @@ public static partial class Scenes
         return button;
     }
 
+    /// <summary>A page slider over the children of pages, with its page marker (dots and the page's
+    /// name) on owner.</summary>
+    static ZalvavelUIPageSlider PageSlider(GameObject pages, GameObject owner, float pageWidth, string[] names, GameObject[] listeners)
+    {
+        GameObject marker = Make.Obj("PageMarker", owner);
+        Make.Label(marker, "PageName");
+        ZalvavelUIPageMarker pageMarker = marker.With<ZalvavelUIPageMarker>(m =>
+        {
+            m.backgroundMarker = Make.Prefab(() => Make.Sprite(null, "PageDot", "page_dot").gameObject).GetComponent<UISprite>();
+            m.highlightMarker = Make.Prefab(() => Make.Sprite(null, "PageDotLit", "page_dot_lit").gameObject).GetComponent<UISprite>();
+            m.changePageAudio = Make.Sound("page");
+        });
+        return pages.With<ZalvavelUIPageSlider>(s =>
+        {
+            s.cellWidth = pageWidth; s.pageMarker = pageMarker; s.pageNames = names; s.listeningPageChangeEvent = listeners;
+        });
+    }
+
     /// <summary>The yes/no window: a title, a message, OK and Cancel; hidden until shown.</summary>
     static ZalvavelUIYesNoWindow YesNoWindow(GameObject parent, string name)
     {
