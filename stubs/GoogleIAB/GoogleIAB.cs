@@ -9,8 +9,6 @@ using System.Collections.Generic;
 public class GooglePurchase
 {
     public string productId;
-    public string orderId;
-    public string purchaseToken;
 }
 
 public class GoogleSkuInfo

@@ -149,10 +149,6 @@ namespace Gree
         public TimeScope timeScope { get; set; }
         public IScore localUserScore { get; private set; }
         public IScore[] scores { get; private set; } = new IScore[0];
-        public uint maxRange { get; private set; }
-        public string title { get { return id; } }
-        public bool loading { get { return false; } }
-        public void SetUserFilter(string[] userIDs) { }
 
         /// <summary>The kept scores ranked from the best, the range's part of them, and the local user's own.</summary>
         public void LoadScores(Action<bool> callback)
@@ -161,7 +157,6 @@ namespace Gree
             Score.best.TryGetValue(id, out board);
             Score[] ranked = (board ?? new Dictionary<string, long>()).OrderByDescending(p => p.Value)
                 .Select((p, i) => new Score(id, p.Value) { userID = p.Key, rank = i + 1, date = DateTime.Now }).ToArray();
-            maxRange = (uint)ranked.Length;
             int from = Math.Max(1, range.from), count = range.count > 0 ? range.count : ranked.Length;
             scores = ranked.Skip(from - 1).Take(count).ToArray();
             localUserScore = ranked.FirstOrDefault(s => s.userID == User.local.id) ?? new Score(id, 0) { rank = 0 };

@@ -10,7 +10,7 @@ public class UICamera : MonoBehaviour
 
     public class MouseOrTouch
     {
-        public Vector2 pos, delta, totalDelta;
+        public Vector2 pos, delta;
         public GameObject current, pressed;
         public ClickNotification clickNotification = ClickNotification.Always;
     }
@@ -69,7 +69,6 @@ public class UICamera : MonoBehaviour
     {
         currentTouch.pos += delta;
         currentTouch.delta = delta;
-        currentTouch.totalDelta += delta;
         currentTouch.pressed.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
     }
 
@@ -88,7 +87,6 @@ public class UIButtonMessage : MonoBehaviour
     public GameObject target;
     public string functionName;
     public Trigger trigger = Trigger.OnClick;
-    public bool includeChildren;
 
     void OnPress(bool isPressed)
     {
@@ -101,8 +99,7 @@ public class UIButtonMessage : MonoBehaviour
     {
         if (string.IsNullOrEmpty(functionName)) return;
         GameObject receiver = target != null ? target : gameObject;
-        if (includeChildren) receiver.BroadcastMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
-        else receiver.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+        receiver.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
     }
 }
 

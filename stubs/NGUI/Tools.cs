@@ -148,8 +148,6 @@ public abstract class UITweener : IgnoreTimeScale
     public string callWhenFinished;
     float mFactor, mAmountPerDelta = 1f;
 
-    public float tweenFactor { get { return mFactor; } }
-
     void Update()
     {
         float delta = UpdateRealTimeDelta();

@@ -8,14 +8,12 @@ public class UIWidget : MonoBehaviour
     public int depth;
     public float alpha { get { return color.a; } set { color.a = value; } }
     public virtual void MakePixelPerfect() { }
-    public void MarkAsChanged() { }
 }
 
 public class UILabel : UIWidget
 {
     public UIFont font;
     public string text = "";
-    public int lineWidth;
 }
 
 public class UISprite : UIWidget
@@ -48,9 +46,7 @@ public class UIPanel : MonoBehaviour
     public UIDrawCall.Clipping clipping = UIDrawCall.Clipping.None;
     public Vector4 clipRange;
     public Vector2 clipSoftness = new Vector2(40f, 40f);
-    public bool widgetsAreStatic;
     public bool changedLastFrame { get { return false; } }
-    public void Refresh() { }
 
     /// <summary>The offset that brings the bounds min-max back inside the clip rectangle.</summary>
     public Vector3 CalculateConstrainOffset(Vector2 min, Vector2 max)
@@ -64,7 +60,6 @@ public class UIPanel : MonoBehaviour
 
 public class UIRoot : MonoBehaviour
 {
-    public bool automatic = true;
     public int manualHeight = 640;
 }
 

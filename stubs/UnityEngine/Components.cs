@@ -15,7 +15,6 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
-        public Texture mainTexture;
         public Material() { }
         public Material(string name) { this.name = name; }
     }
@@ -24,7 +23,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public Material material;
-        public Material sharedMaterial { get { return material; } set { material = value; } }
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
@@ -60,7 +58,6 @@ namespace UnityEngine
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         public Vector3 velocity;
         public bool isKinematic;
-        public void MovePosition(Vector3 p) { transform.position = p; }
     }
 
     public class Camera : Behaviour
@@ -70,7 +67,6 @@ namespace UnityEngine
         public bool orthographic;
         public float orthographicSize = 1f;
         public Rect rect = new Rect(0, 0, 1, 1);
-        public int cullingMask = -1;
 
         public static Camera main
         {
@@ -147,7 +143,6 @@ namespace UnityEngine
 
         public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
         public IEnumerator GetEnumerator() { return states.ToList().GetEnumerator(); }
-        public int GetClipCount() { return states.Count; }
         public bool isPlaying { get { return states.Any(s => s.enabled); } }
         public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
 
@@ -230,7 +225,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop, playOnAwake, mute;
+        public bool loop;
         public bool isPlaying { get; private set; }
         public static event Action<AudioSource, AudioClip, float> played;
 

@@ -46,7 +46,6 @@ namespace UnityEngine
                 if (value) Activate(); else Deactivate();
             }
         }
-        public void SetActive(bool value) { active = value; }
         public void SetActiveRecursively(bool state)
         {
             active = state;
@@ -267,20 +266,10 @@ namespace UnityEngine
             r.Step();
             return r.handle;
         }
-        public Coroutine StartCoroutine(string methodName)
-        {
-            MethodInfo m = Find(GetType(), methodName);
-            return StartCoroutine((IEnumerator)m.Invoke(this, null));
-        }
-        public void StopCoroutine(string methodName) { routines.RemoveAll(r => r.name == methodName); }
-        public void StopAllCoroutines() { routines.Clear(); }
 
         public void Invoke(string methodName, float time) { invokes.Add((methodName, Time.time + time)); }
         public void CancelInvoke() { invokes.Clear(); }
         public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-        public bool IsInvoking(string methodName) { return invokes.Any(i => i.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public sealed class Coroutine
@@ -294,7 +283,6 @@ namespace UnityEngine
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         readonly MonoBehaviour owner;
         internal readonly Coroutine handle = new Coroutine();
-        internal readonly string name;
         object waiting;
         float waitUntil;
         internal bool done;
@@ -304,7 +292,6 @@ namespace UnityEngine
             stack.Push(routine);
             this.owner = owner;
             handle.routine = this;
-            name = routine.GetType().Name.Split('>')[0].TrimStart('<');
         }
 
         bool Waiting()

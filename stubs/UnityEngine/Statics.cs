@@ -35,7 +35,6 @@ namespace UnityEngine
         public Vector2 position;
         public Vector2 deltaPosition;
         public float deltaTime;
-        public int tapCount;
         public TouchPhase phase;
     }
 
@@ -103,7 +102,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.Error.WriteLine(message); }
-        public static void LogWarning(object message) { Console.Error.WriteLine("warning: " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("error: " + message); }
     }
 
@@ -137,10 +135,8 @@ namespace UnityEngine
             string v;
             return Values.TryGetValue(key, out v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
         }
-        public static string GetString(string key, string defaultValue = "") { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
         public static void SetInt(string key, int value) { Values[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture); Save(); }
         public static void SetFloat(string key, float value) { Values[key] = value.ToString("R", System.Globalization.CultureInfo.InvariantCulture); Save(); }
-        public static void SetString(string key, string value) { Values[key] = value; Save(); }
         public static void DeleteKey(string key) { Values.Remove(key); Save(); }
         public static void DeleteAll() { Values.Clear(); Save(); }
 
@@ -217,12 +213,10 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random rng = new System.Random();
+        static readonly System.Random rng = new System.Random();
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float value { get { return (float)rng.NextDouble(); } }
-        /// <summary>The host or a test fixes the sequence.</summary>
-        public static int seed { set { rng = new System.Random(value); } }
     }
 
     public struct LayerMask
@@ -285,7 +279,6 @@ namespace UnityEngine
         public static Color ambientLight = Color.white;
         public static bool fog;
         public static float fogEndDistance = 300f;
-        public static Color fogColor = Color.white;
     }
 
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)] public sealed class HideInInspector : Attribute { }

@@ -49,7 +49,6 @@ namespace UnityEngine
             set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
@@ -78,15 +77,6 @@ namespace UnityEngine
             else rotation = q * rotation;
         }
         public void RotateAroundLocal(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis); }
-        public void LookAt(Vector3 target)
-        {
-            Vector3 f = (target - position).normalized;
-            if (f == Vector3.zero) return;
-            float yaw = (float)System.Math.Atan2(f.x, f.z) * Mathf.Rad2Deg;
-            float pitch = -(float)System.Math.Asin(f.y) * Mathf.Rad2Deg;
-            rotation = Quaternion.Euler(pitch, yaw, 0);
-        }
-
         public Transform Find(string path)
         {
             Transform t = this;
@@ -98,7 +88,6 @@ namespace UnityEngine
             return t;
         }
         public Transform FindChild(string name) { return Find(name); }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t._parent) if (t == p) return true; return false; }
 
         internal IEnumerable<Transform> SelfAndDescendants()
         {

@@ -36,8 +36,6 @@ namespace UnityEngine.SocialPlatforms
 
     public interface IAchievementDescription
     {
-        string id { get; set; }
-        string title { get; }
     }
 
     public interface IScore
@@ -53,17 +51,13 @@ namespace UnityEngine.SocialPlatforms
 
     public interface ILeaderboard
     {
-        void SetUserFilter(string[] userIDs);
         void LoadScores(Action<bool> callback);
-        bool loading { get; }
         string id { get; set; }
         UserScope userScope { get; set; }
         Range range { get; set; }
         TimeScope timeScope { get; set; }
         IScore localUserScore { get; }
-        uint maxRange { get; }
         IScore[] scores { get; }
-        string title { get; }
     }
 
     public interface ISocialPlatform
