@@ -180,7 +180,12 @@ public class Host
             if (label != null && label.enabled)
                 output.WriteLine("label " + PathOf(go.transform) + ": " + label.text + (label.color != Color.white ? " (highlighted)" : ""));
             UISprite sprite = go.GetComponent<UISprite>();
-            if (sprite != null && sprite.enabled && go.name != "Background" && sprite.spriteName != "") output.WriteLine("sprite " + PathOf(go.transform) + ": " + sprite.spriteName);
+            // A widget's background is blank art named after the widget until the game sets another sprite.
+            if (sprite != null && sprite.enabled && sprite.spriteName != "" && !(go.name == "Background" && go.transform.parent != null && sprite.spriteName == go.transform.parent.name)) output.WriteLine("sprite " + PathOf(go.transform) + ": " + sprite.spriteName);
+            UICheckbox checkbox = go.GetComponent<UICheckbox>();
+            if (checkbox != null) output.WriteLine("checkbox " + PathOf(go.transform) + ": " + (checkbox.isChecked ? "checked" : "unchecked"));
+            UISlider slider = go.GetComponent<UISlider>();
+            if (slider != null) output.WriteLine("slider " + PathOf(go.transform) + ": " + slider.sliderValue.ToString("0.##", CultureInfo.InvariantCulture));
             if (Tappable(go)) output.WriteLine("button " + PathOf(go.transform));
         }
         foreach (string drawn in GUI.lastFrame) output.WriteLine("gui " + drawn);
