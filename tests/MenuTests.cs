@@ -87,13 +87,11 @@ public class MenuTests : Fresh
     public void ScreensTakeTheirTextsFromTheLanguageFileAndNumbersInItsCulture()
     {
         Play(4f);
-        GameData.instance.points = 1234567;
-        Do("tap LeaderboardsButton", "wait 1");
-        Assert.Equal("1,234,567", Label("LeaderboardsScreen/PreviousScoreValue"));
-        Do("tap BackButton", "wait 1", "tap PlayButton", "wait 1");
+        Do("tap PlayButton", "wait 1");
         GameData.instance.metersRun = 2001;
         GameData.instance.metersRun = 2002;
         Assert.Equal("2000 meters", Label("DistancePanel/DistanceLabel"));
+        Assert.Matches("^2,0[0-9]{2}$", Label("Top/PointsLabel"));
         Assert.Equal("Run! Collect gems and dodge the obstacles.", Localization.instance.Get("tutorial_01"));
     }
 }

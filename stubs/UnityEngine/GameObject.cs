@@ -20,8 +20,7 @@ namespace UnityEngine
         public int layer;
 
         public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, true) { }
-        internal GameObject(string name, bool activate)
+        public GameObject(string name)
         {
             this.name = name;
             _transform = new Transform();
@@ -92,26 +91,25 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
-            bool received = false;
-            foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour m && !m.destroyed && m.Call(methodName, value)) received = true;
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
+            Deliver(new[] { this }, "SendMessage", methodName, value, options);
         }
         public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
         public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
         {
+            Deliver(transform.SelfAndDescendants().Select(t => t.gameObject).Where(g => g.activeInHierarchy), "BroadcastMessage", methodName, parameter, options);
+        }
+
+        // Calls the method on every script of the objects; a missing receiver is an error unless the options allow it.
+        void Deliver(IEnumerable<GameObject> receivers, string how, string methodName, object value, SendMessageOptions options)
+        {
             bool received = false;
-            foreach (Transform t in transform.SelfAndDescendants())
-            {
-                if (!t.gameObject.activeInHierarchy) continue;
-                foreach (Component c in t.gameObject.components.ToArray())
-                    if (c is MonoBehaviour m && !m.destroyed && m.Call(methodName, parameter)) received = true;
-            }
+            foreach (GameObject g in receivers.ToArray())
+                foreach (Component c in g.components.ToArray())
+                    if (c is MonoBehaviour m && !m.destroyed && m.Call(methodName, value)) received = true;
             if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver on " + name);
+                Debug.LogError(how + " " + methodName + " has no receiver on " + name);
         }
 
         public static GameObject Find(string name)

@@ -91,7 +91,7 @@ namespace UnityEngine
 
         static GameObject Clone(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
-            GameObject copy = new GameObject(source.name, false);
+            GameObject copy = new GameObject(source.name);
             map[source] = copy;
             copy.tag = source.tag;
             copy.layer = source.layer;
