@@ -238,7 +238,7 @@ public static partial class Scenes
         });
         Make.Button(screen, "FindMeButton", screen, "OnFindYouButtonClick", "Find me");
         foreach (string scope in new[] { "Daily", "Week", "AllTime" })
-            Make.Widget(scopes, scope + "Checkbox", scope).With<UICheckbox>(c =>
+            Make.Widget(scopes, scope + "Checkbox", scope == "AllTime" ? "All time" : scope).With<UICheckbox>(c =>
             {
                 c.isChecked = scope == "AllTime";
                 c.eventReceiver = screen; c.functionName = "On" + scope + "Activate"; c.radioButtonRoot = scopes.transform;
@@ -263,7 +263,7 @@ public static partial class Scenes
     {
         GameObject screen = Panel(root, "OptionsScreen");
         GameObject sides = Make.Obj("InterfaceSide", screen);
-        UICheckbox Side(string name) => Make.Widget(sides, name, name).With<UICheckbox>(c => c.radioButtonRoot = sides.transform);
+        UICheckbox Side(string name, string text) => Make.Widget(sides, name, text).With<UICheckbox>(c => c.radioButtonRoot = sides.transform);
         GameObject gree = Make.Button(screen, "GreeButton", screen, "OnAndroidSocialPlatformSwitchButtonClick", "GREE");
         GameObject facebook = Make.Button(screen, "FacebookButton", screen, "OnFacebookButtonClick", "Facebook");
         ZalvavelUIToggleImageButton Toggle(GameObject go, string sprite) => go.With<ZalvavelUIToggleImageButton>(t =>
@@ -277,8 +277,8 @@ public static partial class Scenes
             o.pupupWindow = YesNoWindow(root, "SocialPlatformWindow");
             o.musicSlider = VolumeSlider(screen, "MusicSlider");
             o.soundSlider = VolumeSlider(screen, "SoundSlider");
-            o.leftInterfaceCheckbox = Side("LeftHanded");
-            o.rightInterfaceCheckbox = Side("RightHanded");
+            o.leftInterfaceCheckbox = Side("LeftHanded", "Left-handed");
+            o.rightInterfaceCheckbox = Side("RightHanded", "Right-handed");
             o.iOSSocialSwitchButton = Make.ImageButton(Make.Button(screen, "GameCenterButton", screen, "OnSocialPlatformSwitchButtonClick", "Game Center"), "game_center");
             o.androidSocialSwitchButton = Toggle(gree, "gree");
             o.facebookButton = Toggle(facebook, "facebook");

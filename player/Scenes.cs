@@ -191,17 +191,18 @@ public static partial class Scenes
         int count = 0;
         screen.With<StatsUIManager>(s =>
         {
-            UILabel Row(string name)
+            UILabel Row(string name, string text = null)
             {
                 Vector3 at = new Vector3(150 * count++ - 225, 0, 0);
-                Make.Label(rows, name + "Label", name).transform.localPosition = at;
+                Make.Label(rows, name + "Label", text ?? name).transform.localPosition = at;
                 UILabel value = Make.Label(rows, name + "Value");
                 value.transform.localPosition = at + new Vector3(0, -30, 0);
                 return value;
             }
             s.burnsModeValue = Row("Burns"); s.distanceTraveledValue = Row("Distance"); s.gemsCollectedValue = Row("Gems");
-            s.jumpsModeValue = Row("Jumps"); s.obstacleAvoidedValue = Row("Evasions"); s.powerUpsCollectedValue = Row("PowerUps");
-            s.slidesModeValue = Row("Slides"); s.favouritePowerUpValue = Row("FavouritePowerUp"); s.favouriteUpgradeValue = Row("FavouriteUpgrade");
+            s.jumpsModeValue = Row("Jumps"); s.obstacleAvoidedValue = Row("Evasions"); s.powerUpsCollectedValue = Row("PowerUps", "Power-ups");
+            s.slidesModeValue = Row("Slides"); s.favouritePowerUpValue = Row("FavouritePowerUp", "Favourite power-up");
+            s.favouriteUpgradeValue = Row("FavouriteUpgrade", "Favourite upgrade");
         });
         foreach (string side in new[] { "Left", "Right" })
         {

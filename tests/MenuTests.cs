@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -93,5 +95,15 @@ public class MenuTests : Fresh
         Assert.Equal("2000 meters", Label("DistancePanel/DistanceLabel"));
         Assert.Matches("^2,0[0-9]{2}$", Label("Top/PointsLabel"));
         Assert.Equal("Run! Collect gems and dodge the obstacles.", Localization.instance.Get("tutorial_01"));
+
+        // Every shop item (with its description), outfit and achievement has its own text.
+        GameData gd = GameData.instance;
+        var items = new[] { ShopItemDescriptor.ShopCategories.POWER_UPS, ShopItemDescriptor.ShopCategories.UPGRADES }
+            .SelectMany(c => Enumerable.Range(0, gd.GetNumberOfItemInTheCategory(c)).Select(i => gd.GetShopItem(c, i).name));
+        var keys = items.Concat(items.Select(name => name + "_desc"))
+            .Concat(Enumerable.Range(0, gd.GetNumberOfOutfits()).Select(i => gd.GetOutfit(i).name))
+            .Concat(typeof(AchievementsManager).GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => (string)f.GetValue(null)));
+        var file = new XMLReader(Resources.Load(Localization.languageFile) as TextAsset).ReadDictionary();
+        Assert.All(keys, key => Assert.True(file.ContainsKey(key), key));
     }
 }

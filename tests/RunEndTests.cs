@@ -73,6 +73,6 @@ public class RunEndTests : Runs
         gd.GetShopItem(ShopItemDescriptor.ShopCategories.POWER_UPS, 4).useCount = 3;
         gd.GetShopItem(ShopItemDescriptor.ShopCategories.POWER_UPS, 2).useCount = 3;
         Do("tap BackButton", "wait 1", "tap StatsButton", "wait 1");
-        Assert.Equal(gd.GetShopItem(ShopItemDescriptor.ShopCategories.POWER_UPS, 2).name, Label("StatsScreen/Rows/FavouritePowerUpValue"));
+        Assert.Equal("Stamanite", Label("StatsScreen/Rows/FavouritePowerUpValue"));
     }
 }

@@ -17,7 +17,7 @@ public class ShopTests : Fresh
         Play(1f);
         GameData.instance.initialMenu = GameData.InitialMenu.PREGAME;
         Do("wait 3", "gui 1K GEMS", "tap " + FirstPowerUp, "wait 1");
-        Assert.Equal("Buy HARDSHIELD for 120 gems?", Label("PreGameBuyWindow/Message"));
+        Assert.Equal("Buy Hardshield for 120 gems?", Label("PreGameBuyWindow/Message"));
         Do("tap OkButton", "wait 1");
         Assert.Equal(880, GameData.instance.gems);
         Assert.Equal("Power-up selected", Label("PreGameMenu/PowerUpLabel"));
