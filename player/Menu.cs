@@ -14,6 +14,7 @@ public static partial class Scenes
         return shopIcon = Make.Prefab(() =>
         {
             GameObject root = Make.Obj("ShopIcon");
+            root.layer = LayerMask.NameToLayer("GUI");
             GameObject background = Make.Obj("Background", root);
             background.With<UISprite>();
             background.With<BoxCollider>(c => c.size = new Vector3(100, 100, 1));
@@ -22,6 +23,7 @@ public static partial class Scenes
                 s.normalSprite = "icon_normal"; s.ownedSprite = "icon_owned"; s.selectedSprite = "icon_selected"; s.disabledSprite = "icon_disabled";
             });
             background.With<ZalvavelUIButtonOnPageSlider>();
+            background.With<ZalvavelUISlidingPageContent>();
             GameObject plus = Make.Sprite(root, "Plus", "plus").gameObject;
             plus.With<BoxCollider>(c => c.size = new Vector3(30, 30, 1));
             plus.With<ZalvavelUIButtonOnPageSlider>();

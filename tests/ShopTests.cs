@@ -54,6 +54,8 @@ public class ShopTests : Fresh
         Assert.Contains("event GemsSpent Gems=120", FlurryAgent.sent);
         Assert.Contains("event ItemBought Items=powerup_gem_hardshield", FlurryAgent.sent);
 
+        Do("drag left " + FirstPowerUp, "wait 1");
+        Assert.Equal("Upgrades", Label("ShopScreen/PageMarker/PageName"));
         Do("tap GemPacks/Grid/ShopIcon(Clone)[1]/Background", "tap BuyButton", "wait 1");
         Assert.Equal("Purchase failed", Label("ShopDialog/Title"));
         Assert.Equal(880, GameData.instance.gems);
