@@ -61,6 +61,7 @@ public class Host
             case "drag": Drag(arg); break;
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); Engine.Frame(FrameTime); break;
             case "gui": GUI.Press(arg); Engine.Frame(FrameTime); break;
+            case "slide": Slide(arg); break;
             case "pause": Engine.Pause(true); break;
             case "resume": Engine.Pause(false); Engine.Frame(FrameTime); break;
             case "quit": Engine.Quit(); return false;
@@ -103,6 +104,16 @@ public class Host
             UICamera.Move(step);
         }
         UICamera.Release();
+        Engine.Frame(FrameTime);
+    }
+
+    /// <summary>Moves the slider under the label that OnGUI drew beginning with the given words: "LABEL VALUE".</summary>
+    void Slide(string arg)
+    {
+        int cut = arg.LastIndexOf(' ');
+        string label = arg.Substring(0, cut);
+        if (!GUI.lastFrame.Any(drawn => drawn.StartsWith("label " + label))) { output.WriteLine("nothing to slide named " + label); return; }
+        GUI.Slide(label, float.Parse(arg.Substring(cut + 1), CultureInfo.InvariantCulture));
         Engine.Frame(FrameTime);
     }
 

@@ -69,6 +69,10 @@ public class MenuTests : Fresh
         Assert.True(GameDirector.instance.godMode);
         Assert.Equal(25f, GameObject.Find("Dink").GetComponent<DinkPlayerController>().startSpeed);
         Assert.Equal(500f, WorldDirector.instance.maxEnvironmentMeters);
+        Do("slide start Speed 60");
+        DinkPlayerController dink = GameObject.Find("Dink").GetComponent<DinkPlayerController>();
+        Assert.Equal(60f, dink.startSpeed);
+        Assert.InRange(dink.effectiveSpeed, 60f, 61f);
         Do("tap ChangeSceneButton", "wait 0.5");
         Assert.Equal(Scenes.MainMenu, Engine.loadedLevelName);
         Assert.Empty(Engine.errors);

@@ -145,6 +145,7 @@ namespace UnityEngine
             Each("LateUpdate");
             GUI.BeginFrame();
             Each("OnGUI");
+            if (GUI.Repaint()) Each("OnGUI");
             GUI.EndFrame();
             EndOfFrame();
             Input.EndFrame();

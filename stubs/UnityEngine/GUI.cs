@@ -1,5 +1,6 @@
 // Stand-in for Unity's immediate-mode GUI (UnityEngine.GUI): what OnGUI draws is kept for the
-// host to show, and the host presses a button or toggle by its text for one frame.
+// host to show, and the host presses a button or toggle by its text, or moves the slider under a
+// label, for one frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,7 +9,9 @@ namespace UnityEngine
     {
         public delegate void WindowFunction(int id);
         static readonly List<string> drawing = new List<string>();
-        static string pressed;
+        static string pressed, sliding;
+        static float slideTo;
+        static bool sliderNext, input;
 
         public static bool changed;
         /// <summary>What the last frame's OnGUI drew: "button TEXT", "toggle TEXT", "label TEXT", "window TEXT".</summary>
@@ -17,22 +20,45 @@ namespace UnityEngine
         /// <summary>The host presses the button or toggle labelled text in the next OnGUI.</summary>
         public static void Press(string text) { pressed = text; }
 
+        /// <summary>The host moves the slider drawn right after the label that begins with label to value in the next OnGUI.</summary>
+        public static void Slide(string label, float value) { sliding = label; slideTo = value; }
+
         internal static void BeginFrame() { drawing.Clear(); changed = false; }
-        internal static void EndFrame() { lastFrame = drawing.ToArray(); pressed = null; }
-        internal static void Reset() { drawing.Clear(); lastFrame = new string[0]; pressed = null; }
+        /// <summary>True when an OnGUI pass took the host's input: as Unity does, OnGUI then runs again to repaint.</summary>
+        internal static bool Repaint()
+        {
+            if (!input) return false;
+            input = false;
+            BeginFrame();
+            return true;
+        }
+        internal static void EndFrame() { lastFrame = drawing.ToArray(); pressed = sliding = null; }
+        internal static void Reset() { drawing.Clear(); lastFrame = new string[0]; pressed = sliding = null; input = false; }
 
         static bool Hit(string text)
         {
             if (pressed != text) return false;
             pressed = null;
-            changed = true;
+            changed = input = true;
             return true;
         }
 
         public static bool Button(Rect position, string text) { drawing.Add("button " + text); return Hit(text); }
         public static bool Toggle(Rect position, bool value, string text) { drawing.Add("toggle " + text); return Hit(text) ? !value : value; }
-        public static void Label(Rect position, string text) { drawing.Add("label " + text); }
-        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
+        public static void Label(Rect position, string text)
+        {
+            drawing.Add("label " + text);
+            sliderNext = sliding != null && text.StartsWith(sliding);
+        }
+        /// <summary>The value, or the host's value held between the slider's ends.</summary>
+        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
+        {
+            if (!sliderNext) return value;
+            sliderNext = false;
+            sliding = null;
+            changed = input = true;
+            return Mathf.Clamp(slideTo, Mathf.Min(leftValue, rightValue), Mathf.Max(leftValue, rightValue));
+        }
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
         {
             drawing.Add("window " + text);
