@@ -64,7 +64,7 @@ public class Host
             case "slide": Slide(arg); break;
             case "pause": Engine.Pause(true); break;
             case "resume": Engine.Pause(false); Engine.Frame(FrameTime); break;
-            case "quit": Engine.Quit(); return false;
+            case "quit": Engine.Pause(true); Engine.Quit(); return false;
             default: output.WriteLine("unknown command: " + words[0]); break;
         }
         return true;

@@ -12,6 +12,6 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null)
             if (!host.Do(line)) return;
-        Engine.Quit();
+        host.Do("quit");
     }
 }

@@ -34,7 +34,7 @@ public class SocialTests : Runs
         Assert.Equal(100.0, GreeProgress()["Hopper"]);
         Assert.Equal(10.0, GreeProgress()["Jumper"]);
 
-        Do("tap PauseButton", "wait 0.5", "tap GiveUpButton", "wait 0.5", "tap OkButton", "wait 1", "pause");
+        Do("tap PauseButton", "wait 0.5", "tap GiveUpButton", "wait 0.5", "tap OkButton", "wait 1", "quit");
         Restart();
         Play(4f);
         Do("tap AchievementsButton", "wait 1");

@@ -33,6 +33,6 @@ public class StartTests : Fresh
         FlurryAgent.sent.Clear();
         Play(4f);
         Do("pause", "resume", "quit");
-        Assert.Equal(new[] { "session start <FLURRY_APP_ID>", "page view", "session end", "session start <FLURRY_APP_ID>", "session end" }, FlurryAgent.sent);
+        Assert.Equal(new[] { "session start <FLURRY_APP_ID>", "page view", "session end", "session start <FLURRY_APP_ID>", "session end", "session end" }, FlurryAgent.sent);
     }
 }
