@@ -67,10 +67,10 @@ public class MenuTests : Fresh
         Do("tap PlayButton", "wait 1", "gui Tweaks", "wait 0.5");
         Assert.Equal("30.00 FPS", Label("FpsLabel"));
         Assert.True(GameDirector.instance.godMode);
-        Assert.Equal(25f, GameObject.Find("Dink").GetComponent<DinkPlayerController>().startSpeed);
+        DinkPlayerController dink = GameObject.Find("Dink").GetComponent<DinkPlayerController>();
+        Assert.Equal(25f, dink.startSpeed);
         Assert.Equal(500f, WorldDirector.instance.maxEnvironmentMeters);
         Do("slide start Speed 60");
-        DinkPlayerController dink = GameObject.Find("Dink").GetComponent<DinkPlayerController>();
         Assert.Equal(60f, dink.startSpeed);
         Assert.InRange(dink.effectiveSpeed, 60f, 61f);
         Do("tap ChangeSceneButton", "wait 0.5");

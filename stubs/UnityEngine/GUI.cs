@@ -11,7 +11,7 @@ namespace UnityEngine
         static readonly List<string> drawing = new List<string>();
         static string pressed, sliding;
         static float slideTo;
-        static bool sliderNext, input;
+        static bool sliderNext;
 
         public static bool changed;
         /// <summary>What the last frame's OnGUI drew: "button TEXT", "toggle TEXT", "label TEXT", "window TEXT".</summary>
@@ -24,22 +24,21 @@ namespace UnityEngine
         public static void Slide(string label, float value) { sliding = label; slideTo = value; }
 
         internal static void BeginFrame() { drawing.Clear(); changed = false; }
-        /// <summary>True when an OnGUI pass took the host's input: as Unity does, OnGUI then runs again to repaint.</summary>
+        /// <summary>True when an OnGUI pass took the host's input (a control changed): as Unity does, OnGUI then runs again to repaint.</summary>
         internal static bool Repaint()
         {
-            if (!input) return false;
-            input = false;
+            if (!changed) return false;
             BeginFrame();
             return true;
         }
         internal static void EndFrame() { lastFrame = drawing.ToArray(); pressed = sliding = null; }
-        internal static void Reset() { drawing.Clear(); lastFrame = new string[0]; pressed = sliding = null; input = false; }
+        internal static void Reset() { drawing.Clear(); lastFrame = new string[0]; pressed = sliding = null; }
 
         static bool Hit(string text)
         {
             if (pressed != text) return false;
             pressed = null;
-            changed = input = true;
+            changed = true;
             return true;
         }
 
@@ -56,7 +55,7 @@ namespace UnityEngine
             if (!sliderNext) return value;
             sliderNext = false;
             sliding = null;
-            changed = input = true;
+            changed = true;
             return Mathf.Clamp(slideTo, Mathf.Min(leftValue, rightValue), Mathf.Max(leftValue, rightValue));
         }
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
