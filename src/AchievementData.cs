@@ -290,6 +290,9 @@ public class AchievementData {
 		UnityEngine.PlayerPrefs.DeleteKey( "gemsCollected" );
 		UnityEngine.PlayerPrefs.SetInt( "gemsCollected", _gemstonesCollected );
 
+		UnityEngine.PlayerPrefs.DeleteKey( "bestDistance" );
+		UnityEngine.PlayerPrefs.SetInt( "bestDistance", _distanceTraveled );
+
 		UnityEngine.PlayerPrefs.DeleteKey( "jumpsDone" );
 		UnityEngine.PlayerPrefs.SetInt( "jumpsDone", _jumpsDone );
 
@@ -342,6 +345,13 @@ public class AchievementData {
 		}
 		else {
 			_gemstonesCollected = 0;
+		}
+		
+		if( UnityEngine.PlayerPrefs.HasKey( "bestDistance" ) ) {
+			_distanceTraveled = UnityEngine.PlayerPrefs.GetInt( "bestDistance" );
+		}
+		else {
+			_distanceTraveled = 0;
 		}
 		
 		if( UnityEngine.PlayerPrefs.HasKey( "jumpsDone" ) ) {

@@ -43,7 +43,6 @@ public class CameraFollowOnTracks : MonoBehaviour {
 	
 	void LateUpdate()
 	{
-		ShakeUpdate();
 		if(_startTimer < startTime)
 		{
 			_startTimer+=Time.deltaTime;

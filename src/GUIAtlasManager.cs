@@ -65,7 +65,7 @@ public class GUIAtlasManager : MonoBehaviour
     void Awake()
     {
         // A duplicate found on Awake destroys its own object, yet still runs LoadAtlases on that
-        // object's references in this frame.
+        // object's references in this frame; a manager created by code has none to swap.
         if (_inst == null)
         {
             _inst = this;
@@ -77,7 +77,8 @@ public class GUIAtlasManager : MonoBehaviour
             Destroy(gameObject);
         }
 
-        LoadAtlases();
+        if (referenceMenuAtlas2 != null)
+            LoadAtlases();
     }
 
     void OnDisable()

@@ -23,8 +23,8 @@ public class HUDFPS : MonoBehaviour
     {
         _timeleft -= Time.deltaTime;
         // Each frame adds its instantaneous rate, for example 1 / 0.02 = 50 at time scale 1; the
-        // mean of these is shown, and a paused game adds zero.
-        _accum += Time.timeScale / Time.deltaTime;
+        // mean of these is shown, and a paused game, whose frame time is zero, adds zero.
+        _accum += Time.deltaTime > 0 ? Time.timeScale / Time.deltaTime : 0;
         ++_frames;
 
         // Interval ended - update GUI text and start new interval

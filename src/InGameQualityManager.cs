@@ -109,11 +109,12 @@ public class InGameQualityManager : MonoBehaviour
 
         QualitySettings.SetQualityLevel(1);
 
-        omniLight.active = false;
-        directionalLight.active = true;
+        // A manager created by code has no lights or camera of its own to set.
+        if (omniLight != null) omniLight.active = false;
+        if (directionalLight != null) directionalLight.active = true;
         RenderSettings.ambientLight = ambientColorNoLights;
 
-        gameCamera.far = farPlaneDefault;
+        if (gameCamera != null) gameCamera.far = farPlaneDefault;
         RenderSettings.fogEndDistance = fogEndDefault;
     }
 

@@ -33,10 +33,13 @@ public class InGameUpgradesSummaryManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The list is cleared because StartEx builds it again on the next enable.
+    /// The icons go and the background shrinks back because StartEx builds them again on the
+    /// next enable.
     /// </summary>
     void OnDisable()
     {
+        foreach (UISprite sprite in _spriteList) Destroy(sprite.gameObject);
+        bkg.transform.localScale -= new Vector3(0, gridHeight * ((_spriteList.Count - 1) / 4), 0);
         _spriteList.Clear();
     }
 
@@ -96,12 +99,13 @@ public class InGameUpgradesSummaryManager : MonoBehaviour
                 _spriteList[i].MakePixelPerfect();
 
                 ++col;
-                if ((i + 1) % 4 == 0)
+                if ((i + 1) % 4 == 0 && i + 1 < count)
                 {
                     ++row;
                     col = 0;
-                    colCount = count - row * 4;
-                    // The background grows by one row height each time a row of four is completed.
+                    colCount = Mathf.Min(count - row * 4, 4);
+                    // The background grows by one row height each time a row of four is followed
+                    // by another.
                     bkg.transform.localScale = new Vector3(bkg.transform.localScale.x, bkg.transform.localScale.y + gridHeight, bkg.transform.localScale.z);
                 }
             }

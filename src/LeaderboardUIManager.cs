@@ -295,9 +295,9 @@ public class LeaderboardUIManager: MonoBehaviour
 					button.transform.GetComponentInChildren<UILabel>().text = Localization.instance.Get("LeaderboardLoadPrev");
 				}
 
-				// The next button appears only when more scores come back than the page count
-				// asked for.
-				if (_scores.Length > _lastRange.count)
+				// The next button appears only when a full page of the count asked for comes
+				// back.
+				if (_scores.Length >= _lastRange.count)
 				{
 					GameObject button = GameObject.Instantiate(leaderboardNextButton) as GameObject;
 					button.name = "Z_nextButton";
@@ -335,6 +335,7 @@ public class LeaderboardUIManager: MonoBehaviour
 		// Offline shows a label instead of a spinner; it is still cleared by RemoveLoadingIcon.
 		if (Application.internetReachability == NetworkReachability.NotReachable)
 		{
+			if (leaderboardPanel.transform.FindChild("InternetNotReachableLeaderboard") != null) return;
 			GameObject interentNotReachableLabel = GameObject.Instantiate(interentNotReachableLabelPrefab) as GameObject;
 			interentNotReachableLabel.name = "InternetNotReachableLeaderboard";
 			interentNotReachableLabel.transform.parent = leaderboardPanel.transform;

@@ -319,7 +319,7 @@ public class SocialManager : MonoBehaviour
 						{
 							if(remoteAchiv.id == localAchiv.id)
 							{
-								remoteAchiv.percentCompleted = localAchiv.percentCompleted;
+								localAchiv.percentCompleted = remoteAchiv.percentCompleted;
 							}
 						}
 					}
@@ -346,7 +346,7 @@ public class SocialManager : MonoBehaviour
 						{
 							if(remoteAchiv.id == localAchiv.id)
 							{
-								remoteAchiv.percentCompleted = localAchiv.percentCompleted;
+								localAchiv.percentCompleted = remoteAchiv.percentCompleted;
 							}
 						}
 					}
@@ -749,7 +749,7 @@ public class SocialManager : MonoBehaviour
 				{
 					// Local says done but the platform does not, so push 100 to bring the platform
 					// up to date.
-					ReportAchievementProgress(a.id, 100);
+					ReportAchievementProgress(achievementStringID, 100);
 				}
 			}
 		}
@@ -1002,7 +1002,7 @@ public class SocialManager : MonoBehaviour
 	void ResetGreeAchievementProgress(string achievementID)
 	{
 		// No neeeded as long as we are not allowing LockAchievement
-		if( Authorizer.IsAuthorized() )
+		if( Authorizer.IsAuthorized() && _achievements != null )
 		{
 			// Need to find the right achievement from the list
 			foreach (IAchievement a in _achievements)

@@ -165,6 +165,11 @@ public class SwipeDetector : MonoBehaviour {
 	
 	void ManageBeginOrMovedTouchPhase( Touch touch, bool uiHit )
 	{
+		// A touch that begins over the UI swipes not at all, and any other starts afresh, even
+		// after a touch that was cancelled instead of ending.
+		if (touch.phase == TouchPhase.Began)
+			touchInfoArray[ touch.fingerId ].swipeComplete = uiHit;
+		
 		if (!uiHit)
 		{
 			if (touch.phase == TouchPhase.Began) 

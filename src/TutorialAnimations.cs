@@ -32,7 +32,9 @@ public class TutorialAnimations : MonoBehaviour
 
     public void PlayAnimation( string tutorialID ) 
 	{
-		// Any unknown id clears the current animation and shows nothing.
+		// Any unknown id clears the current animation and shows nothing; one still showing is put away.
+		if (_currentAnimation)
+			_currentAnimation.transform.parent.gameObject.SetActiveRecursively( false );
 		switch(tutorialID)
 		{
 			case "tutorial_02": 

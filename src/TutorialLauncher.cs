@@ -10,7 +10,7 @@ public class TutorialLauncher : MonoBehaviour
 	public bool		slowDown = true;
 	
 	/// <summary>
-	/// Plays the tutorial and then makes sure the skip flag is stored in PlayerPrefs.
+	/// Plays the tutorial and, after the last one, makes sure the skip flag is stored in PlayerPrefs.
 	/// </summary>
 	public void CollidedWithDink()
 	{	
@@ -26,7 +26,7 @@ public class TutorialLauncher : MonoBehaviour
 		}
 		
 		// this should never ever happen, but I feel safe forcing it
-		if ( !PlayerPrefs.HasKey("skipTutorial") || PlayerPrefs.GetInt("skipTutorial") != 1 )
+		if ( skipTutorialAfterThisOne && (!PlayerPrefs.HasKey("skipTutorial") || PlayerPrefs.GetInt("skipTutorial") != 1) )
 		{
 			GameData.instance.skipTutorial = true;
 			PlayerPrefs.SetInt("skipTutorial", 1 );

@@ -804,7 +804,7 @@ public class WorldDirector : MonoBehaviour
 				_obstacleType=ObstacleType.BURNABLE;
 				_lastBurnableSegment = _segmentCount;
 			}
-			else if(randType<50){
+			else if(Random.Range(0,100)<50){
 				_obstacleType=ObstacleType.LOW;
 			}else{
 				_obstacleType=ObstacleType.HIGH;

@@ -307,7 +307,8 @@ public class ZalvavelUIDraggableGameObject : IgnoreTimeScale
 		float cy = Mathf.Lerp(top, bottom, y);
 		
 		// Without updateScrollbars the content itself moves so that the current clip centre lands
-		// on the chosen point; both modes then write that point, times scale, into clipRange.
+		// on the chosen point; both modes then write that point into clipRange on each axis whose
+		// scale is not zero.
 		if (!updateScrollbars)
 		{
 			Vector3 vec = mTrans.localPosition;
@@ -316,8 +317,8 @@ public class ZalvavelUIDraggableGameObject : IgnoreTimeScale
 			mTrans.localPosition = vec;
 		}
 
-		clip.x = cx * scale.x;
-		clip.y = cy * scale.y;
+		if (scale.x != 0f) clip.x = cx;
+		if (scale.y != 0f) clip.y = cy;
 		clipRange = clip;
 	}
 	

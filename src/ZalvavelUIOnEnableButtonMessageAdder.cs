@@ -1,6 +1,6 @@
 /*
  * Each time this object is enabled, adds a UIButtonMessage to button that calls functionName on
- * target for the chosen trigger; on disable, destroys the first UIButtonMessage found on button.
+ * target for the chosen trigger; on disable, destroys the UIButtonMessage it added.
  */
 using UnityEngine;
 
@@ -11,10 +11,12 @@ public class ZalvavelUIOnEnableButtonMessageAdder : MonoBehaviour {
     public string functionName;
     public UIButtonMessage.Trigger trigger;
 
+    UIButtonMessage _added;
+
     // Use this for initialization
     void OnEnable()
     {
-        UIButtonMessage tempButtonMessage = button.AddComponent<UIButtonMessage>();
+        UIButtonMessage tempButtonMessage = _added = button.AddComponent<UIButtonMessage>();
         tempButtonMessage.functionName = functionName;
         tempButtonMessage.trigger = trigger;
         tempButtonMessage.target = target;
@@ -23,6 +25,6 @@ public class ZalvavelUIOnEnableButtonMessageAdder : MonoBehaviour {
 	void OnDisable ()
 	{
 	    if (button != null)
-	        Destroy(button.GetComponent<UIButtonMessage>());
+	        Destroy(_added);
 	}
 }

@@ -631,9 +631,9 @@ public class ZalvavelUIPageSlider : IgnoreTimeScale
 		if (scale.y != 0f) localPos.y += clip.y - oy;
 		mTrans.localPosition = localPos;
 
-		// Update the clipping offset
-		clip.x = ox * scale.x;
-		clip.y = oy * scale.y;
+		// Update the clipping offset on the same axes
+		if (scale.x != 0f) clip.x = ox;
+		if (scale.y != 0f) clip.y = oy;
 		mPanel.clipRange = clip;
 	}
 

@@ -154,7 +154,8 @@ public class ZalvavelUIToggleImageButton : MonoBehaviour
         {
             // Setting true maps the current plain state to its toggled twin and sprite, for
             // example NORMAL to TOGGLED_NORMAL. A state already on the requested side is left
-            // alone apart from MakePixelPerfect.
+            // alone apart from MakePixelPerfect. While the collider is off, the sprite is the
+            // disabled one of the requested side.
             if (value)
             {
                 if (_toggled == States.NORMAL)
@@ -201,6 +202,8 @@ public class ZalvavelUIToggleImageButton : MonoBehaviour
                     _toggled = States.TOGGLED_DISABLED;
                 }
             }
+            Collider c = collider;
+            if (c && !c.enabled) target.spriteName = value ? toggledDisabledSprite : disabledSprite;
             target.MakePixelPerfect();
         }
     }

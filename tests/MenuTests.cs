@@ -73,6 +73,8 @@ public class MenuTests : Fresh
         Do("slide start Speed 60");
         Assert.Equal(60f, dink.startSpeed);
         Assert.InRange(dink.effectiveSpeed, 60f, 61f);
+        Do("slide environmentSetLenght Min 300");
+        Assert.Equal((300f, 500f), (WorldDirector.instance.minEnvironmentMeters, WorldDirector.instance.maxEnvironmentMeters));
         Do("tap ChangeSceneButton", "wait 0.5");
         Assert.Equal(Scenes.MainMenu, Engine.loadedLevelName);
         Assert.Empty(Engine.errors);

@@ -10,6 +10,8 @@ public class RunTests : Runs
     {
         StartRun();
         GameData gd = GameData.instance;
+        WaitUntil(() => Host.Find("TutorialPanel/TutorialMessage") != null);
+        Assert.False(gd.skipTutorial);
         Do("swipe left", "wait 0.5");
         Assert.Equal(-2f, dink.transform.position.x);
         Do("key RightArrow", "wait 0.5");
@@ -32,7 +34,11 @@ public class RunTests : Runs
         int points = gd.points;
         Place(World.lowNarrowObstacles[0], 1, 6f);
         WaitUntil(() => gd.lives == 2);
-        host.Frames(0.1f);
+        for (float hit = Time.time; Time.time - hit < 0.45f;)
+        {
+            host.Frames(Host.FrameTime);
+            Assert.Equal(Mathf.Sin(Time.time * 50f), (GameDirector.instance.gameCamera.transform.eulerAngles.y + 180f) % 360f - 180f, 2);
+        }
         Assert.Equal(2, Engine.SceneObjects().Count(o => o.active && o.transform.parent != null && o.transform.parent.name == "Hearts"));
         Assert.Equal(1, gd.evasionMultiplayer);
         Assert.True(int.Parse(Label("Top/PointsLabel")) > points);
