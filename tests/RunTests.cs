@@ -10,6 +10,7 @@ public class RunTests : Runs
     {
         StartRun();
         GameData gd = GameData.instance;
+        // Only the last of the first run's tutorials turns them off for later runs.
         WaitUntil(() => Host.Find("TutorialPanel/TutorialMessage") != null);
         Assert.False(gd.skipTutorial);
         Do("swipe left", "wait 0.5");
@@ -34,6 +35,7 @@ public class RunTests : Runs
         int points = gd.points;
         Place(World.lowNarrowObstacles[0], 1, 6f);
         WaitUntil(() => gd.lives == 2);
+        // The hit's camera shake keeps its full wobble for its half second.
         for (float hit = Time.time; Time.time - hit < 0.45f;)
         {
             host.Frames(Host.FrameTime);
