@@ -481,7 +481,7 @@ public class AchievementData {
 				// follows whatever AchievementsManager currently returns.
 				achieveMaxValue = AchievementsManager.instance.GetAchieveValue( _gemstoneAchievements[i] );
 				//calc the completed percent for the message
-				completed = (double) ( (double) _gemstonesCollected / (double) achieveMaxValue ) * 100d;
+				completed = (double) _gemstonesCollected / achieveMaxValue * 100d;
 				
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _gemstoneAchievements[i], completed );
@@ -498,7 +498,7 @@ public class AchievementData {
 			for( i=0; i<_distanceAchievements.Length; i++ ) {
 				achieveMaxValue = AchievementsManager.instance.GetAchieveValue( _distanceAchievements[i] );
 				//calc the completed percent for the message
-				completed = (double) ( (double) _distanceTraveled / (double) achieveMaxValue ) * 100d;
+				completed = (double) _distanceTraveled / achieveMaxValue * 100d;
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _distanceAchievements[i], completed );
 			}
@@ -512,7 +512,7 @@ public class AchievementData {
 			for( i=0; i<_jumpAchievements.Length; i++ ) {
 				achieveMaxValue = AchievementsManager.instance.GetAchieveValue( _jumpAchievements[i] );
 				//calc the completed percent for the message
-				completed = (double) ( (double) _jumpsDone / (double) achieveMaxValue ) * 100d;
+				completed = (double) _jumpsDone / achieveMaxValue * 100d;
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _jumpAchievements[i], completed );
 			}
@@ -526,7 +526,7 @@ public class AchievementData {
 			for( i=0; i<_slideAchievements.Length; i++ ) {
 				achieveMaxValue = AchievementsManager.instance.GetAchieveValue( _slideAchievements[i] );
 				//calc the completed percent for the message
-				completed = (double) ( (double) _slidesDone / (double) achieveMaxValue ) * 100d; 
+				completed = (double) _slidesDone / achieveMaxValue * 100d; 
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _slideAchievements[i], completed );
 			}
@@ -540,7 +540,7 @@ public class AchievementData {
 			for( i=0; i<_burnsAchievements.Length; i++ ) {
 				achieveMaxValue = AchievementsManager.instance.GetAchieveValue( _burnsAchievements[i] );
 				//calc the completed percent for the message
-				completed = (double) ( (double) _burnsDone / (double) achieveMaxValue ) * 100d;
+				completed = (double) _burnsDone / achieveMaxValue * 100d;
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _burnsAchievements[i], completed );
 			}
@@ -554,7 +554,7 @@ public class AchievementData {
 			for( i=0; i<_rubyAchievements.Length; i++ ) {
 				achieveMaxValue = AchievementsManager.instance.GetAchieveValue( _rubyAchievements[i] );
 				//calc the completed percent for the message
-				completed = (double) ( (double) _rubyCollected / (double) achieveMaxValue ) * 100d;
+				completed = (double) _rubyCollected / achieveMaxValue * 100d;
 				
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _rubyAchievements[i], completed );
@@ -570,7 +570,7 @@ public class AchievementData {
 			for( i=0; i<_saphireAchievements.Length; i++ ) {
 				achieveMaxValue = AchievementsManager.instance.GetAchieveValue( _saphireAchievements[i] );
 				//calc the completed percent for the message
-				completed = (double) ( (double) _sapphireCollected / (double) achieveMaxValue ) * 100d;
+				completed = (double) _sapphireCollected / achieveMaxValue * 100d;
 				
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _saphireAchievements[i], completed );
@@ -586,7 +586,7 @@ public class AchievementData {
 			for( i=0; i<_emeraldAchievements.Length; i++ ) {
 				achieveMaxValue = AchievementsManager.instance.GetAchieveValue( _emeraldAchievements[i] );
 				//calc the completed percent for the message
-				completed = (double) ( (double) _emerdaldCollected / (double) achieveMaxValue ) * 100d;
+				completed = (double) _emerdaldCollected / achieveMaxValue * 100d;
 				
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _emeraldAchievements[i], completed );
@@ -601,7 +601,7 @@ public class AchievementData {
 			for( i=0; i<_onyxAchievements.Length; i++ ) {
 				achieveMaxValue = AchievementsManager.instance.GetAchieveValue( _onyxAchievements[i] );
 				//calc the completed percent for the message
-				completed = (double) ( (double) _onyxCollected / (double) achieveMaxValue ) * 100d;
+				completed = (double) _onyxCollected / achieveMaxValue * 100d;
 				
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _onyxAchievements[i], completed );
@@ -616,7 +616,7 @@ public class AchievementData {
 			for( i=0; i<_diamondAchievements.Length; i++ ) {
 				achieveMaxValue = AchievementsManager.instance.GetAchieveValue( _diamondAchievements[i] );
 				//calc the completed percent for the message
-				completed = (double) ( (double) _diamondCollected / (double) achieveMaxValue ) * 100d;
+				completed = (double) _diamondCollected / achieveMaxValue * 100d;
 				
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _diamondAchievements[i], completed );
@@ -631,7 +631,7 @@ public class AchievementData {
 			for( i=0; i<_evasionAchievements.Length; i++ ) {
 				achieveMaxValue = AchievementsManager.instance.GetAchieveValue( _evasionAchievements[i] );
 				//calc the completed percent for the message
-				completed = (double) ( (double) _evasionDone / (double) achieveMaxValue ) * 100d;
+				completed = (double) _evasionDone / achieveMaxValue * 100d;
 				
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _evasionAchievements[i], completed );
@@ -710,7 +710,7 @@ public class AchievementData {
 			//submit the changed value
 			if ( awardAchieve == true ) {
 				//calc the completed percent for the message
-				completed = (double) ( (double) _gemstonesCollected / (double) achieveValue ) * 100d;
+				completed = (double) _gemstonesCollected / achieveValue * 100d;
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _gemstoneAchievements[i], completed );
 			}
@@ -765,7 +765,7 @@ public class AchievementData {
 			//submit the changed value
 			if ( awardAchieve == true ) {
 				//calc the completed percent for the message
-				completed = (double) ( (double) _distanceTraveled / (double) achieveValue ) * 100d;
+				completed = (double) _distanceTraveled / achieveValue * 100d;
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _distanceAchievements[i], completed );
 			}
@@ -817,7 +817,7 @@ public class AchievementData {
 			//submit the changed value
 			if ( awardAchieve == true ) {
 				//calc the completed percent for the message
-				completed = (double) ( (double) _jumpsDone / (double) achieveValue ) * 100d;
+				completed = (double) _jumpsDone / achieveValue * 100d;
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _jumpAchievements[i], completed );
 			}
@@ -866,7 +866,7 @@ public class AchievementData {
 			//submit the changed value
 			if ( awardAchieve == true ) {
 				//calc the completed percent for the message
-				completed = (double) ( (double) _slidesDone / (double) achieveValue ) * 100d;
+				completed = (double) _slidesDone / achieveValue * 100d;
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _slideAchievements[i], completed );
 			}
@@ -915,7 +915,7 @@ public class AchievementData {
 			//submit the changed value
 			if ( awardAchieve == true ) {
 				//calc the completed percent for the message
-				completed = (double) ( (double) _burnsDone / (double) achieveValue ) * 100d;
+				completed = (double) _burnsDone / achieveValue * 100d;
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _burnsAchievements[i], completed );
 			}
@@ -967,7 +967,7 @@ public class AchievementData {
 			//submit the changed value
 			if ( awardAchieve == true ) {
 				//calc the completed percent for the message
-				completed = (double) ( (double) _rubyCollected / (double) achieveValue ) * 100d;
+				completed = (double) _rubyCollected / achieveValue * 100d;
 				
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _rubyAchievements[i], completed );
@@ -1021,7 +1021,7 @@ public class AchievementData {
 			//submit the changed value
 			if ( awardAchieve == true ) {
 				//calc the completed percent for the message
-				completed = (double) ( (double) _sapphireCollected / (double) achieveValue ) * 100d;
+				completed = (double) _sapphireCollected / achieveValue * 100d;
 				
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _saphireAchievements[i], completed );
@@ -1075,7 +1075,7 @@ public class AchievementData {
 			//submit the changed value
 			if ( awardAchieve == true ) {
 				//calc the completed percent for the message
-				completed = (double) ( (double) _emerdaldCollected / (double) achieveValue ) * 100d;
+				completed = (double) _emerdaldCollected / achieveValue * 100d;
 				
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _emeraldAchievements[i], completed );
@@ -1129,7 +1129,7 @@ public class AchievementData {
 			//submit the changed value
 			if ( awardAchieve == true ) {
 				//calc the completed percent for the message
-				completed = (double) ( (double) _onyxCollected / (double) achieveValue ) * 100d;
+				completed = (double) _onyxCollected / achieveValue * 100d;
 				
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _onyxAchievements[i], completed );
@@ -1183,7 +1183,7 @@ public class AchievementData {
 			//submit the changed value
 			if ( awardAchieve == true ) {
 				//calc the completed percent for the message
-				completed = (double) ( (double) _diamondCollected / (double) achieveValue ) * 100d;
+				completed = (double) _diamondCollected / achieveValue * 100d;
 				
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _diamondAchievements[i], completed );
@@ -1237,7 +1237,7 @@ public class AchievementData {
 			//submit the changed value
 			if ( awardAchieve == true ) {
 				//calc the completed percent for the message
-				completed = (double) ( (double) _evasionDone / (double) achieveValue ) * 100d;
+				completed = (double) _evasionDone / achieveValue * 100d;
 				
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _evasionAchievements[i], completed );

@@ -423,7 +423,7 @@ public class GameData
 		{
 			if (PlayerPrefs.HasKey ("PowerUpsOwned_" + i))
 			{
-				temp [i].owned = (int)PlayerPrefs.GetInt ("PowerUpsOwned_" + i);
+				temp [i].owned = PlayerPrefs.GetInt ("PowerUpsOwned_" + i);
 			}
 			else 
 			{
@@ -432,7 +432,7 @@ public class GameData
 			
 			if (PlayerPrefs.HasKey ("PowerUpsUseCount_" + i)) 
 			{
-				temp [i].useCount = (int)PlayerPrefs.GetInt ("PowerUpsUseCount_" + i);
+				temp [i].useCount = PlayerPrefs.GetInt ("PowerUpsUseCount_" + i);
 			}
 			else 
 			{
@@ -446,7 +446,7 @@ public class GameData
 		{
 			if (PlayerPrefs.HasKey ("UpgradesOwned_" + i))
 			{
-				temp [i].owned = (int)PlayerPrefs.GetInt ("UpgradesOwned_" + i);
+				temp [i].owned = PlayerPrefs.GetInt ("UpgradesOwned_" + i);
 			}
 			else
 			{
@@ -455,7 +455,7 @@ public class GameData
 			
 			if (PlayerPrefs.HasKey ("UpgradesUseCount_" + i)) 
 			{
-				temp [i].useCount = (int)PlayerPrefs.GetInt ("UpgradesUseCount_" + i);
+				temp [i].useCount = PlayerPrefs.GetInt ("UpgradesUseCount_" + i);
 			}
 			else 
 			{
@@ -468,7 +468,7 @@ public class GameData
 		{
 			if (PlayerPrefs.HasKey ("PurchPacks_" + i))
 			{
-				temp [i].owned = (int)PlayerPrefs.GetInt ("PurchPacks_" + i);
+				temp [i].owned = PlayerPrefs.GetInt ("PurchPacks_" + i);
 			}
 			else 
 			{

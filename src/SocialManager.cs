@@ -229,10 +229,10 @@ public class SocialManager : MonoBehaviour
 		}
 		else
 		{
-			Social.Active = (ISocialPlatform)null;
+			Social.Active = null;
 	
 			_socialSelected = SOCIAL_GREE;
-			Social.Active = (ISocialPlatform)null;
+			Social.Active = null;
 			
 			// This method will handle the signup if not already
 			Authorizer.DirectLogin( OnGreeLoggedIn, OnGreeLoggedInError, Gree.User.UserGrade.AUTHORIZED );

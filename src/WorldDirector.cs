@@ -228,7 +228,7 @@ public class WorldDirector : MonoBehaviour
 			GameObject go = GameObjectPool.SpawnObject(tutorialSegments[_segmentCount]);
 			// Forward position is index times segment length, so segment 3 with length 30 sits at
 			// 90.
-			go.transform.position =  Vector3.forward * (float)_segmentCount * segmentLenght;
+			go.transform.position =  Vector3.forward * _segmentCount * segmentLenght;
 
 			SpawnObstaclesInASegment();
 			_segmentCount++;
@@ -236,7 +236,7 @@ public class WorldDirector : MonoBehaviour
 		else{
 			
 			GameObject go = GameObjectPool.SpawnObject(ChooseNextSegment());
-			go.transform.position =  Vector3.forward * (float)_segmentCount * segmentLenght;
+			go.transform.position =  Vector3.forward * _segmentCount * segmentLenght;
 
 			// Runs after ChooseNextSegment so every slot sees a transition flag it set, and before
 			// the increment so the slot code sees this segment's index.

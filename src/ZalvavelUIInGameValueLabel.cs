@@ -26,7 +26,7 @@ public class ZalvavelUIInGameValueLabel : MonoBehaviour
         _time += Time.deltaTime;
         // Example: lifetime 1.5 gives progress 1 after 1 second; Vector3.Lerp clamps values above
         // 1, so the label then holds still.
-        float progress = (float)_time / (float)(lifetime - 0.5f);
+        float progress = _time / (lifetime - 0.5f);
         _position = Vector3.Lerp(_initialPosition, _initialPosition + offset, progress);
         transform.localPosition = _position;
 

@@ -42,8 +42,8 @@ public class ZalvavelUIRootRatioResizer : MonoBehaviour
         // The UIRoot on this same object replaces any reference set in the inspector.
         uiRoot = GetComponent<UIRoot>();
         _referenceRatio = referenceRatio.x/referenceRatio.y;
-        _screenRatio = (float)Screen.width / (float)Screen.height;
-        _invScreenRation = (float)Screen.height / (float)Screen.width;
+        _screenRatio = (float)Screen.width / Screen.height;
+        _invScreenRation = (float)Screen.height / Screen.width;
         _refWidth = 0;
     }
 
