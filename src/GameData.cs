@@ -918,7 +918,7 @@ public class GameData
 		this._shop [ShopItemDescriptor.ShopCategories.POWER_UPS] [6] = new ShopItemDescriptor ("powerup_gem_magnite_hd", "powerup_gem_magnite", "", PowerUpType.MAGNITE.ToString (), "", 600, ShopItemDescriptor.ShopCategories.POWER_UPS, 99, "powerup_gem_magnite");
 		#endregion
 		#region Upgrades
-		this._shop.Add (ShopItemDescriptor.ShopCategories.UPGRADES, new ShopItemDescriptor[8]);
+		this._shop.Add (ShopItemDescriptor.ShopCategories.UPGRADES, new ShopItemDescriptor[UPGRADE_COUNT]);
 		this._shop [ShopItemDescriptor.ShopCategories.UPGRADES] [0] = new ShopItemDescriptor ("ico_armadillo_bacon", "", "", UpgradeType.ARMADILLO_BACON.ToString (), "", 120, ShopItemDescriptor.ShopCategories.UPGRADES, 99, "armadillo_bacon");
 		this._shop [ShopItemDescriptor.ShopCategories.UPGRADES] [1] = new ShopItemDescriptor ("ico_volcanite_chili", "", "", UpgradeType.VOLCANITE_CHILI.ToString (), "", 240, ShopItemDescriptor.ShopCategories.UPGRADES, 99, "volcanite_chili");
 		this._shop [ShopItemDescriptor.ShopCategories.UPGRADES] [2] = new ShopItemDescriptor ("ico_cloud_berries", "", "", UpgradeType.CLOUD_BERRIES.ToString (), "", 240, ShopItemDescriptor.ShopCategories.UPGRADES, 99, "cloud_berries");

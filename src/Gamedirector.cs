@@ -412,7 +412,7 @@ public class GameDirector : MonoBehaviour
                 if (_gd.phoenixPearUsed == false)
                 {
                     _gd.phoenixPearUsed = true;
-                    _gd.lives = 3;
+                    _gd.lives = GameData.PHOENIX_PEARL_LIVES_RESTORE;
                 }
             }
         }

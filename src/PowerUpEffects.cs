@@ -225,19 +225,19 @@ public class PowerUpEffects : MonoBehaviour
 		switch (activePowerUp)
 		{
 			case PowerUpType.HARDSHIELD:
-				if (_gd.equippedUpgradeTypes[ 0 ]) return upgradeDurationTimeBonuses[ 0 ];
+				if (_gd.equippedUpgradeTypes[(int)UpgradeType.ARMADILLO_BACON]) return upgradeDurationTimeBonuses[(int)UpgradeType.ARMADILLO_BACON];
 				break;
 			case PowerUpType.HEARTFIRE:
-				if (_gd.equippedUpgradeTypes[ 1 ]) return upgradeDurationTimeBonuses[ 1 ];
+				if (_gd.equippedUpgradeTypes[(int)UpgradeType.VOLCANITE_CHILI]) return upgradeDurationTimeBonuses[(int)UpgradeType.VOLCANITE_CHILI];
 				break;
 			case PowerUpType.SKYWIND:
-				if (_gd.equippedUpgradeTypes[ 2 ]) return upgradeDurationTimeBonuses[ 2 ];
+				if (_gd.equippedUpgradeTypes[(int)UpgradeType.CLOUD_BERRIES]) return upgradeDurationTimeBonuses[(int)UpgradeType.CLOUD_BERRIES];
 				break;
 			case PowerUpType.SLIDEGRIND:
-				if (_gd.equippedUpgradeTypes[ 3 ]) return upgradeDurationTimeBonuses[ 3 ];
+				if (_gd.equippedUpgradeTypes[(int)UpgradeType.DUST_TRUFFLES]) return upgradeDurationTimeBonuses[(int)UpgradeType.DUST_TRUFFLES];
 				break;
 			case PowerUpType.MAGNITE:
-				if (_gd.equippedUpgradeTypes[ 4 ]) return upgradeDurationTimeBonuses[ 4 ];
+				if (_gd.equippedUpgradeTypes[(int)UpgradeType.MAGNITE_MARMELADE]) return upgradeDurationTimeBonuses[(int)UpgradeType.MAGNITE_MARMELADE];
 				break;
 		}
 		return 0f;

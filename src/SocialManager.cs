@@ -23,7 +23,7 @@ public class SocialManager : MonoBehaviour
 	static bool _initialized = false;
 	bool _started = false;
 	
-	int _socialSelected = 0;
+	int _socialSelected = SOCIAL_NONE;
 
 	IAchievement[] _achievements;
 	bool _debugStringDirty = true;
