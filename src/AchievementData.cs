@@ -19,7 +19,7 @@ public class AchievementData {
 	private int _burnsDone;
 	private int _rubyCollected;
 	private int _sapphireCollected;
-	private int _emerdaldCollected;
+	private int _emeraldCollected;
 	private int _onyxCollected;
 	private int _diamondCollected;
 	private int _evasionDone;
@@ -27,7 +27,7 @@ public class AchievementData {
 	//a set of cached achievements, used to fire the refreshing for different achievements lines
 	private string[] _gemstoneAchievements;
 	/// <summary>
-	/// True when the gemstone line has progress that CommitDirtyAchievemnts has not yet reported.
+	/// True when the gemstone line has progress that CommitDirtyAchievements has not yet reported.
 	/// </summary>
 	private bool _gemstoneDirty;
 
@@ -46,8 +46,8 @@ public class AchievementData {
 	private string[] _rubyAchievements;
 	private bool _rubyDirty;
 
-	private string[] _saphireAchievements;
-	private bool _saphireDirty;
+	private string[] _sapphireAchievements;
+	private bool _sapphireDirty;
 
 	private string[] _emeraldAchievements;
 	private bool _emeraldDirty;
@@ -222,7 +222,7 @@ public class AchievementData {
 		_rubyDirty = false;
 		
 		//saphire achievements
-		_saphireAchievements = new string[] {
+		_sapphireAchievements = new string[] {
 			AchievementsManager.LittleBlueGems,
 			AchievementsManager.AzureCollection,
 			AchievementsManager.OceanHeart,
@@ -230,7 +230,7 @@ public class AchievementData {
 			AchievementsManager.GiltSapphire
 		};
 		//global dirty state
-		_saphireDirty = false;
+		_sapphireDirty = false;
 		
 		//emerald achievements
 		_emeraldAchievements = new string[] {
@@ -311,7 +311,7 @@ public class AchievementData {
 		// The key spelling must match the one in Load exactly, or the stored count is not read
 		// back.
 		UnityEngine.PlayerPrefs.DeleteKey ( "emerdaldCollected" );
-		UnityEngine.PlayerPrefs.SetInt ( "emerdaldCollected", _emerdaldCollected );
+		UnityEngine.PlayerPrefs.SetInt ( "emerdaldCollected", _emeraldCollected );
 		
 		UnityEngine.PlayerPrefs.DeleteKey ( "onyxCollected" );
 		UnityEngine.PlayerPrefs.SetInt ( "onyxCollected", _onyxCollected );
@@ -391,10 +391,10 @@ public class AchievementData {
 		
 		// Uses the same key spelling as Save; both must be kept in step.
 		if ( UnityEngine.PlayerPrefs.HasKey ( "emerdaldCollected" ) ) {
-			_emerdaldCollected = UnityEngine.PlayerPrefs.GetInt ( "emerdaldCollected" );
+			_emeraldCollected = UnityEngine.PlayerPrefs.GetInt ( "emerdaldCollected" );
 		}
 		else {
-			_emerdaldCollected = 0;
+			_emeraldCollected = 0;
 		}
 		
 		if ( UnityEngine.PlayerPrefs.HasKey ( "onyxCollected" ) ) {
@@ -467,7 +467,7 @@ public class AchievementData {
 	/// <summary>
 	/// Reports the progress of every achievement line marked as dirty
 	/// </summary>
-	public void CommitDirtyAchievemnts() {
+	public void CommitDirtyAchievements() {
 		
 		// These locals are shared by every line below and are overwritten before each use.
 		double completed = 0d;
@@ -565,18 +565,18 @@ public class AchievementData {
 		
 		
 		//saphire achievements
-		if ( _saphireDirty ) {
+		if ( _sapphireDirty ) {
 			//submit the missing achievements
-			for( i=0; i<_saphireAchievements.Length; i++ ) {
-				achieveMaxValue = AchievementsManager.instance.GetAchieveValue( _saphireAchievements[i] );
+			for( i=0; i<_sapphireAchievements.Length; i++ ) {
+				achieveMaxValue = AchievementsManager.instance.GetAchieveValue( _sapphireAchievements[i] );
 				//calc the completed percent for the message
 				completed = (double) _sapphireCollected / achieveMaxValue * 100d;
 				
 				//this is were your company versions communicate with library versions
-				SocialManager.instance.ReportAchievementProgress( _saphireAchievements[i], completed );
+				SocialManager.instance.ReportAchievementProgress( _sapphireAchievements[i], completed );
 			}
 			
-			_saphireDirty = false;
+			_sapphireDirty = false;
 		}
 		
 		
@@ -586,7 +586,7 @@ public class AchievementData {
 			for( i=0; i<_emeraldAchievements.Length; i++ ) {
 				achieveMaxValue = AchievementsManager.instance.GetAchieveValue( _emeraldAchievements[i] );
 				//calc the completed percent for the message
-				completed = (double) _emerdaldCollected / achieveMaxValue * 100d;
+				completed = (double) _emeraldCollected / achieveMaxValue * 100d;
 				
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _emeraldAchievements[i], completed );
@@ -641,7 +641,7 @@ public class AchievementData {
 		}
 		
 		
-	}	// end of CommitDirtyAchievemnts
+	}	// end of CommitDirtyAchievements
 	
 	
 	
@@ -651,7 +651,7 @@ public class AchievementData {
 	/// Re-runs the award check on every line without changing any counter, for example after Load
 	/// has restored the counts.
 	/// </summary>
-	public void RefreshAchievemnts() {
+	public void RefreshAchievements() {
 		//refresh the state of all achievements
 		RefreshGemstoneCollectedAchievement ();
 		// Runs the distance check against the distance value currently held in memory.
@@ -661,11 +661,11 @@ public class AchievementData {
 		RefreshBurnsDoneAchievement ();
 		RefreshRubyCollectedAchievement ();
 		RefreshSapphireCollectedAchievement ();
-		RefreshEmerdaldCollectedAchievement ();
+		RefreshEmeraldCollectedAchievement ();
 		RefreshOnyxCollectedAchievement ();
 		RefreshDiamondCollectedAchievement ();
 		RefreshEvasionDoneAchievement ();
-	}	// end of RefreshAchievemnts
+	}	// end of RefreshAchievements
 	
 	
 	/// <summary>
@@ -994,7 +994,7 @@ public class AchievementData {
 	private void RefreshSapphireCollectedAchievement() {
 		//we assure this dirty state is true in the class so any network submit triggered
 		//will propertly update achievement state
-		_saphireDirty = true;
+		_sapphireDirty = true;
 		//state achievement
 		int achieveValue = 0;
 		// Same reporting rule as the other lines: it stays true after the first award in the loop.
@@ -1002,19 +1002,19 @@ public class AchievementData {
 		double completed = 0d;
 		//check all achievements associated to the items for completion
 		//the cached achievements array X the dictionary
-		for( int i=0; i<_saphireAchievements.Length; i++ ) {
+		for( int i=0; i<_sapphireAchievements.Length; i++ ) {
 			
-			achieveValue = AchievementsManager.instance.GetAchieveValue( _saphireAchievements[i] );
+			achieveValue = AchievementsManager.instance.GetAchieveValue( _sapphireAchievements[i] );
 			
 			//if the achieve is not done and the vakue requirement is met, we award it
-			if ( !AchievementsManager.instance.IsDone( _saphireAchievements[i] ) &&
+			if ( !AchievementsManager.instance.IsDone( _sapphireAchievements[i] ) &&
 			    _sapphireCollected >= achieveValue ) {
 				awardAchieve = true;
 				
 				//cancel any pending due network operations
-				_saphireDirty = false;
+				_sapphireDirty = false;
 				//mark the achievement as done
-				AchievementsManager.instance.SetAsDone( _saphireAchievements[i] );
+				AchievementsManager.instance.SetAsDone( _sapphireAchievements[i] );
 			}
 			
 			//network reporting
@@ -1024,7 +1024,7 @@ public class AchievementData {
 				completed = (double) _sapphireCollected / achieveValue * 100d;
 				
 				//this is were your company versions communicate with library versions
-				SocialManager.instance.ReportAchievementProgress( _saphireAchievements[i], completed );
+				SocialManager.instance.ReportAchievementProgress( _sapphireAchievements[i], completed );
 			}
 		}
 	}	//end of RefreshSapphireAchievement
@@ -1035,17 +1035,17 @@ public class AchievementData {
 	/// <summary>
 	/// Call to add to the emerald collected this time and refresh achievemnt states
 	/// </summary>
-	public void EmerdaldCollected() {
+	public void EmeraldCollected() {
 		//update gems count
 		GemstoneCollected ();
 		// The total gem count is raised first, so the gemstone line is checked before the emerald
 		// line.
-		_emerdaldCollected ++;
+		_emeraldCollected ++;
 		//if needed issue network changes to achievements
-		RefreshEmerdaldCollectedAchievement ();
+		RefreshEmeraldCollectedAchievement ();
 	}
 	
-	private void RefreshEmerdaldCollectedAchievement() {
+	private void RefreshEmeraldCollectedAchievement() {
 		//we assure this dirty state is true in the class so any network submit triggered
 		//will propertly update achievement state
 		_emeraldDirty = true;
@@ -1062,7 +1062,7 @@ public class AchievementData {
 			
 			//if the achieve is not done and the vakue requirement is met, we award it
 			if ( !AchievementsManager.instance.IsDone( _emeraldAchievements[i] ) &&
-			    _emerdaldCollected >= achieveValue ) {
+			    _emeraldCollected >= achieveValue ) {
 				awardAchieve = true;
 				
 				//cancel any pending due network operations
@@ -1075,7 +1075,7 @@ public class AchievementData {
 			//submit the changed value
 			if ( awardAchieve == true ) {
 				//calc the completed percent for the message
-				completed = (double) _emerdaldCollected / achieveValue * 100d;
+				completed = (double) _emeraldCollected / achieveValue * 100d;
 				
 				//this is were your company versions communicate with library versions
 				SocialManager.instance.ReportAchievementProgress( _emeraldAchievements[i], completed );

@@ -19,8 +19,8 @@ public class CameraFollowOnTracks : MonoBehaviour {
 	
 	private Quaternion _startingRotation;
 	
-	private bool _shacking;
-	private float _shackingDuration;
+	private bool _shaking;
+	private float _shakingDuration;
 	private float _shakingValue;
 	private float _shakingIntensity;
 	private float _shakingFrequency;
@@ -34,7 +34,7 @@ public class CameraFollowOnTracks : MonoBehaviour {
 		_tempVec.x = 0;
 		_tempVec.y = transform.position.y;
 		
-		_shacking = false;
+		_shaking = false;
 		
 		_startingRotation = transform.localRotation;
 		
@@ -62,11 +62,11 @@ public class CameraFollowOnTracks : MonoBehaviour {
 	
 	private void ShakeUpdate()
 	{
-		if(_shacking)
+		if(_shaking)
 		{
-			if(_shackingDuration > 0)
+			if(_shakingDuration > 0)
 			{
-				_shackingDuration-=Time.deltaTime;
+				_shakingDuration-=Time.deltaTime;
 				_shakingValue = Mathf.Sin(Time.time*_shakingFrequency)*_shakingIntensity;
 			}
 			else
@@ -76,7 +76,7 @@ public class CameraFollowOnTracks : MonoBehaviour {
 				_shakingValue = Mathf.Lerp(_shakingValue,0,0.1f);
 				if(_shakingValue == 0)
 				{
-					_shacking = false;
+					_shaking = false;
 				}
 			}
 			// Resetting to the starting rotation before adding the yaw keeps offsets from building
@@ -90,13 +90,13 @@ public class CameraFollowOnTracks : MonoBehaviour {
 	{
 		_shakingIntensity = intensity;
 		_shakingFrequency = frequency;
-		_shackingDuration = duration;
+		_shakingDuration = duration;
 		_shakingValue = 0;
-		_shacking = true;
+		_shaking = true;
 	}
 	
 	public void SmoothStopShaking()
 	{
-		_shackingDuration = 0;
+		_shakingDuration = 0;
 	}
 }

@@ -72,7 +72,7 @@ public class GameData
 	#region Public Member Variables
 	public bool phoenixPearUsed = false;
 	
-	public int evasionMultiplayer;
+	public int evasionMultiplier;
 	
 	#endregion
 
@@ -657,7 +657,7 @@ public class GameData
 		_points = 0;
 		// The multiplier starts at 1, not 0, so evasion points are not zeroed at the start of a
 		// run.
-		evasionMultiplayer = 1;
+		evasionMultiplier = 1;
 		phoenixPearUsed = false;
 		
 		pointsPerGemsCollection = 0;

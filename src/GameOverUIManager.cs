@@ -45,7 +45,7 @@ public class GameOverUIManager : IgnoreTimeScale
     bool _started = false;
     GameData _gd;
 
-    float _distReched;
+    float _distReached;
     float _gemColl;
     float _maxEvasion;
     float _totVal;
@@ -119,14 +119,14 @@ public class GameOverUIManager : IgnoreTimeScale
         // example, 3 s into a 2 s scroll shows the full score.
         float percentComplete = _pointScrollTimer / pointsScrollTime;
 
-        _distReched = Mathf.Lerp(0, _gd.metersRun, percentComplete);
+        _distReached = Mathf.Lerp(0, _gd.metersRun, percentComplete);
         _gemColl = Mathf.Lerp(0, _gd.GetGemsInASingleRun(), percentComplete);
         _maxEvasion = Mathf.Lerp(0, _gd.pointsPerEvasion, percentComplete);
         _totVal = Mathf.Lerp(0, _gd.points, percentComplete);
 
         Localization l = Localization.instance;
 
-        distanceReachedValue.text = _distReched.ToString("N0", Localization.instance.cultureInfo) + " " + l.Get("Meters");
+        distanceReachedValue.text = _distReached.ToString("N0", Localization.instance.cultureInfo) + " " + l.Get("Meters");
         gemsCollectedValue.text = _gemColl.ToString("N0", Localization.instance.cultureInfo) + " " + l.Get("Gems");
         maxEvasionValue.text = _maxEvasion.ToString("N0", Localization.instance.cultureInfo) + " " + l.Get("Points");
 
@@ -147,7 +147,7 @@ public class GameOverUIManager : IgnoreTimeScale
 
     void FillValues()
     {
-        _distReched = 0;
+        _distReached = 0;
         _gemColl = 0;
         _maxEvasion = 0;
         _totVal = 0;

@@ -401,7 +401,7 @@ public class GameDirector : MonoBehaviour
 
         GameData.instance.lives--;
         // Any hit resets the evasion combo multiplier to 1.
-        _gd.evasionMultiplayer = 1;
+        _gd.evasionMultiplier = 1;
 
         if (_gd.equippedUpgradeTypes[(int)UpgradeType.PHOENIX_PEAR] || _gd.equippedUpgradeTypes[(int)UpgradeType.THE_MIGHTY_MEAL])
         {
@@ -437,8 +437,8 @@ public class GameDirector : MonoBehaviour
 
     public void OneMeterRun()
     {
-        _gd.points += pointsPerMeter * _gd.evasionMultiplayer;
-        _gd.pointsPerDistance += pointsPerMeter * _gd.evasionMultiplayer;
+        _gd.points += pointsPerMeter * _gd.evasionMultiplier;
+        _gd.pointsPerDistance += pointsPerMeter * _gd.evasionMultiplier;
 
         // Example: at frequency 1000 a banner at 2000 m fires next at 3000 m; the label rounds
         // down to the thousand, so 3004 shows as 3000.
@@ -452,18 +452,18 @@ public class GameDirector : MonoBehaviour
 
     private void ObstacleSucceded()
     {
-        _gd.points += (pointsPerPassedObstacle * _gd.evasionMultiplayer);
-        _gd.pointsPerEvasion += (pointsPerPassedObstacle * _gd.evasionMultiplayer);
+        _gd.points += (pointsPerPassedObstacle * _gd.evasionMultiplier);
+        _gd.pointsPerEvasion += (pointsPerPassedObstacle * _gd.evasionMultiplier);
 
         // Each dodge raises the multiplier that scales later points: with double bonus, 1 becomes
         // 3, then 5.
         if (_gd.equippedUpgradeTypes[(int)UpgradeType.RAINBOW_SUGAR])
         {
-            _gd.evasionMultiplayer += 2;
+            _gd.evasionMultiplier += 2;
         }
         else
         {
-            _gd.evasionMultiplayer += 1;
+            _gd.evasionMultiplier += 1;
         }
     }
 
@@ -530,7 +530,7 @@ public class GameDirector : MonoBehaviour
             // that one is active.
             if (AchievementsManager.instance.data != null)
             {
-                AchievementsManager.instance.data.CommitDirtyAchievemnts();
+                AchievementsManager.instance.data.CommitDirtyAchievements();
             }
 
             _gd.Save();
@@ -544,8 +544,8 @@ public class GameDirector : MonoBehaviour
         GameData.instance.gems += gemValue;
         _gd.AddGemInaSingleRun(gemValue);
 
-        _gd.points += pointsPerGemCollection * _gd.evasionMultiplayer;
-        _gd.pointsPerGemsCollection += pointsPerGemCollection * _gd.evasionMultiplayer;
+        _gd.points += pointsPerGemCollection * _gd.evasionMultiplier;
+        _gd.pointsPerGemsCollection += pointsPerGemCollection * _gd.evasionMultiplier;
         mainCharacterController.GemCollected(gemValue);
     }
 
@@ -570,7 +570,7 @@ public class GameDirector : MonoBehaviour
         GemCollected(gemValue);
 
         if (AchievementsManager.ThereIsAnActiveInstance())
-            AchievementsManager.instance.data.EmerdaldCollected();
+            AchievementsManager.instance.data.EmeraldCollected();
     }
 
     public void OnyxCollected(int gemValue)
@@ -593,7 +593,7 @@ public class GameDirector : MonoBehaviour
     {
         _gd.powerUpsCollected++;
         // Power-ups score like a gem but are not added to pointsPerGemsCollection.
-        _gd.points += pointsPerGemCollection * _gd.evasionMultiplayer;
+        _gd.points += pointsPerGemCollection * _gd.evasionMultiplier;
     }
 
     #endregion

@@ -269,11 +269,11 @@ public class LeaderboardUIManager: MonoBehaviour
 				// the player is highlighted too.
 				if (_myScore.rank == _scores[i].rank)
 				{
-					Color evidenziato = new Color(1.0f, 0.91f, 0.0f);
+					Color highlightColor = new Color(1.0f, 0.91f, 0.0f);
 
-					instance.userName.color = evidenziato;
-					instance.rank.color = evidenziato;
-					instance.score.color = evidenziato;
+					instance.userName.color = highlightColor;
+					instance.rank.color = highlightColor;
+					instance.score.color = highlightColor;
 				}
 			}
 

@@ -215,13 +215,13 @@ public class OutfitUIManager : MonoBehaviour
 			{
 				_selectedIcon[(int)itemIcon.outfitDesc.category] = itemIcon;
 				_gd.equippedOutfits[(int)itemIcon.outfitDesc.category] = itemIcon.outfitDesc.internalIndex; 
-				SetGraphicOufitIndex(itemIcon.outfitDesc.category, itemIcon.outfitDesc.internalIndex);
+				SetGraphicOutfitIndex(itemIcon.outfitDesc.category, itemIcon.outfitDesc.internalIndex);
 			}
 			else
 			{
 				_selectedIcon[(int)itemIcon.outfitDesc.category] = null;
 				_gd.equippedOutfits[(int)itemIcon.outfitDesc.category] = -1;
-				SetGraphicOufitIndex(itemIcon.outfitDesc.category, -1);
+				SetGraphicOutfitIndex(itemIcon.outfitDesc.category, -1);
 			}
 			_toRefresh = true;
 		}
@@ -284,7 +284,7 @@ public class OutfitUIManager : MonoBehaviour
 		_itemToBuy = null;
 	}
 	
-	private void SetGraphicOufitIndex(OutfitItemDescriptor.Categories category, int index)
+	private void SetGraphicOutfitIndex(OutfitItemDescriptor.Categories category, int index)
 	{
 		// The menu character may not be in the scene; the preview dresser is always updated, the
 		// menu one only when found.

@@ -20,12 +20,12 @@ public class PauseUIManager: MonoBehaviour
 	
 	public void OnGiveUp()
 	{
-		pupupWindow.Show(this.gameObject, "OnGiveUpWondowClose");
+		pupupWindow.Show(this.gameObject, "OnGiveUpWindowClose");
 		pupupWindow.title.text = Localization.instance.Get("GiveUpPopupTitle");	
 		pupupWindow.message.text = Localization.instance.Get("GiveUpPopupMessage");
 	}
 	
-	private void OnGiveUpWondowClose(ZalvavelUIYesNoWindow.Result result)
+	private void OnGiveUpWindowClose(ZalvavelUIYesNoWindow.Result result)
 	{
 		switch(result)
 		{

@@ -165,7 +165,7 @@ public class SocialManager : MonoBehaviour
 		// Sync achievements
 		if(AchievementsManager.instance.data != null)
 		{
-			AchievementsManager.instance.data.CommitDirtyAchievemnts();
+			AchievementsManager.instance.data.CommitDirtyAchievements();
 			AchievementsManager.instance.Save();
 		}
 	}
@@ -396,7 +396,7 @@ public class SocialManager : MonoBehaviour
 		}
 		
 		// Only report while progress is greater than current.
-		if(!IsBestAchievememntsProgress(achievementID, progress))
+		if(!IsBestAchievementProgress(achievementID, progress))
 		{
 			return;
 		}
@@ -417,7 +417,7 @@ public class SocialManager : MonoBehaviour
 	/// 60, and a second 60 returns false. Before any achievement list has arrived it always returns
 	/// false, so nothing is reported until then. An ID that is not in the cached list returns true.
 	/// </summary>
-	bool IsBestAchievememntsProgress(string achievementID, double progress)
+	bool IsBestAchievementProgress(string achievementID, double progress)
 	{
 		if(_achievements == null) return false;
 		
@@ -452,7 +452,7 @@ public class SocialManager : MonoBehaviour
 	}
 
 
-	public void ResetAchievementProgres(string id)
+	public void ResetAchievementProgress(string id)
 	{
 		// Platform reset works on platform IDs, so the local key is mapped first. In local mode
 		// nothing is reset.
@@ -463,7 +463,7 @@ public class SocialManager : MonoBehaviour
 		
 		if(_socialSelected == SOCIAL_APPLE)
 		{
-			ResetAppleAchievementProgres(id);
+			ResetAppleAchievementProgress(id);
 		}
 		else if(_socialSelected == SOCIAL_GREE)
 		{
@@ -473,7 +473,7 @@ public class SocialManager : MonoBehaviour
 	
 	public void LockAchievement(string id)
 	{
-		ResetAchievementProgres(id);
+		ResetAchievementProgress(id);
 	}
 
 
@@ -755,12 +755,12 @@ public class SocialManager : MonoBehaviour
 		}
 		
 		// Check if local has completed achievements that remote lacks, if so we need to update social.
-		IAchievement[] localAchievemnts = AchievementsManager.instance.data.GetAsLocalAchievements();
+		IAchievement[] localAchievements = AchievementsManager.instance.data.GetAsLocalAchievements();
 		
 		// Reset at the end of each pass, so each local achievement is checked against the remote
 		// list on its own.
 		bool remoteHasMore = true;
-		foreach (IAchievement locAch in localAchievemnts)
+		foreach (IAchievement locAch in localAchievements)
 		{
 			if(locAch.completed)
 			{ 	
@@ -865,7 +865,7 @@ public class SocialManager : MonoBehaviour
 	{
 	}
 
-	void ResetAppleAchievementProgres(string achievementID)
+	void ResetAppleAchievementProgress(string achievementID)
 	{
 		
 	}

@@ -165,7 +165,7 @@ public class StoreManager : MonoBehaviour
 	#endregion
 
 	#region - Products list of the store.
-	private List<StoreProduct> producList = new List<StoreProduct>();
+	private List<StoreProduct> productList = new List<StoreProduct>();
 	#endregion
 
 	public void RegisterObserver(ShopUIManager observer)
@@ -257,7 +257,7 @@ public class StoreManager : MonoBehaviour
 
 	public List<StoreProduct> GetProductList()
 	{
-		return producList;
+		return productList;
 	}
 
 	private void SaveProductToConsume()
@@ -434,15 +434,15 @@ public class StoreManager : MonoBehaviour
 	{
 		Debug.Log("queryInventorySucceededEvent");
 
-		producList.RemoveAll(AlwaysTrue);
+		productList.RemoveAll(AlwaysTrue);
 
 		foreach (GoogleSkuInfo p in skus)
 		{
-			producList.Add(new StoreProduct(p.productId, p.title, p.description, p.price));
+			productList.Add(new StoreProduct(p.productId, p.title, p.description, p.price));
 			Debug.Log("StoreManager.GetProductList - Product list updated: " + p.productId);
 		}
 
-		producList.Sort(SortPackagesPredicate);
+		productList.Sort(SortPackagesPredicate);
 
 		ProductListUpdated();
 		LoadProductToConsume();

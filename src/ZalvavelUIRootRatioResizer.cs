@@ -18,7 +18,7 @@ public class ZalvavelUIRootRatioResizer : MonoBehaviour
     public Vector2 referenceRatio;
     float _referenceRatio;
     float _screenRatio;
-    float _invScreenRation;
+    float _invScreenRatio;
     int _refWidth;
 
     public int refWidth
@@ -43,7 +43,7 @@ public class ZalvavelUIRootRatioResizer : MonoBehaviour
         uiRoot = GetComponent<UIRoot>();
         _referenceRatio = referenceRatio.x/referenceRatio.y;
         _screenRatio = (float)Screen.width / Screen.height;
-        _invScreenRation = (float)Screen.height / Screen.width;
+        _invScreenRatio = (float)Screen.height / Screen.width;
         _refWidth = 0;
     }
 
@@ -62,7 +62,7 @@ public class ZalvavelUIRootRatioResizer : MonoBehaviour
             // On a screen narrower than the reference, the reference width is kept. For example, a
             // 960x640 reference (ratio 1.5) on a 1024x768 screen gives a height of 960*0.75 = 720
             // and a width of about 960.
-            uiRoot.manualHeight = (int)( referenceRatio.x * _invScreenRation );
+            uiRoot.manualHeight = (int)( referenceRatio.x * _invScreenRatio );
             _refWidth = (int) ( uiRoot.manualHeight * _screenRatio );
         }
         // Else we want to keep the height and adjust width

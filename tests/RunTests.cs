@@ -30,7 +30,7 @@ public class RunTests : Runs
         PassWith(Place(World.highNarrowObstacles[0], 1, 12f), "swipe down");
         PassWith(Place(World.burnableNarrowObstacles[0], 1, 12f), "key Space");
         Assert.Equal((1, 1, 1, 3), (gd.jumpsMode, gd.slidesMode, gd.burnsMode, gd.lives));
-        Assert.Equal(4, gd.evasionMultiplayer);
+        Assert.Equal(4, gd.evasionMultiplier);
 
         int points = gd.points;
         Place(World.lowNarrowObstacles[0], 1, 6f);
@@ -42,7 +42,7 @@ public class RunTests : Runs
             Assert.Equal(Mathf.Sin(Time.time * 50f), (GameDirector.instance.gameCamera.transform.eulerAngles.y + 180f) % 360f - 180f, 2);
         }
         Assert.Equal(2, Engine.SceneObjects().Count(o => o.active && o.transform.parent != null && o.transform.parent.name == "Hearts"));
-        Assert.Equal(1, gd.evasionMultiplayer);
+        Assert.Equal(1, gd.evasionMultiplier);
         Assert.True(int.Parse(Label("Top/PointsLabel")) > points);
         Assert.Empty(Engine.errors);
     }
@@ -84,11 +84,11 @@ public class RunTests : Runs
         director.JumpOverObstacle();
         director.AvoidObstacle();
         Assert.Equal(10 * 1 + 10 * 3, gd.pointsPerEvasion);
-        Assert.Equal(5, gd.evasionMultiplayer);
+        Assert.Equal(5, gd.evasionMultiplier);
 
         for (int i = 0; i < 5; i++) Assert.True(director.HitAnObstacle());
         Assert.Equal(3, gd.lives);
-        Assert.Equal(1, gd.evasionMultiplayer);
+        Assert.Equal(1, gd.evasionMultiplier);
         Assert.True(director.HitAnObstacle() & director.HitAnObstacle());
         Assert.False(director.HitAnObstacle());
     }
