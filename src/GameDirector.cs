@@ -313,12 +313,12 @@ public class GameDirector : MonoBehaviour
 
         if (finder)
         {
-            GameObjectFinder ftoFinder = finder.GetComponent<GameObjectFinder>();
+            GameObjectFinder gameObjectFinder = finder.GetComponent<GameObjectFinder>();
 
-            if (ftoFinder != null)
+            if (gameObjectFinder != null)
             {
-                GameObject[] fb = ftoFinder.fireButtons;
-                GameObject[] pb = ftoFinder.powerupButtons;
+                GameObject[] fb = gameObjectFinder.fireButtons;
+                GameObject[] pb = gameObjectFinder.powerupButtons;
 
                 _fireUIButtons = new UISlider[fb.Length];
                 for (int i = 0; i < fb.Length; i++)
@@ -336,16 +336,16 @@ public class GameDirector : MonoBehaviour
                     powerUPUIButtons[i] = pb[i].GetComponent<UIImageButton>();
                 }
 
-                GameObject go = ftoFinder.gameOverPanel;
+                GameObject go = gameObjectFinder.gameOverPanel;
                 if (go != null) _gameOverAnim = go.GetComponent<Animation>();
                 else _gameOverAnim = null;
 
-                _tutorialPanel = ftoFinder.tutorialPanel;
-                _tutorialMessage = ftoFinder.tutorialMessage;
+                _tutorialPanel = gameObjectFinder.tutorialPanel;
+                _tutorialMessage = gameObjectFinder.tutorialMessage;
                 // Requires tutorialMessage to be set whenever the finder exists.
                 _tutorialLabel = _tutorialMessage.GetComponent<UILabel>();
 
-                _countdown = ftoFinder.countdown;
+                _countdown = gameObjectFinder.countdown;
             }
         }
 
